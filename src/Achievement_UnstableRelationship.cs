@@ -1,0 +1,14 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public class Achievement_UnstableRelationship : Achievement {
+	
+	public Achievement_UnstableRelationship () {
+	}
+	
+	override public bool Update() {
+		return Stats.GetSkakenTimes () >= 30;	
+	}
+}

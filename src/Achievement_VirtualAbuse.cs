@@ -1,0 +1,14 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public class Achievement_VirtualAbuse : Achievement {
+	
+	public Achievement_VirtualAbuse () {
+	}
+	
+	override public bool Update() {
+		return Stats.GetSkakenTimes () >= 100;	
+	}
+}

@@ -1,0 +1,173 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class CharacterColourSelector : object
+{
+static UnityScript.Lang.Array s_HairColour;
+
+static UnityScript.Lang.Array s_SkinColour;
+
+static UnityScript.Lang.Array s_ClothesColour;
+
+static UnityScript.Lang.Array s_LowerClothesColour;
+
+/// <summary>
+/// Type names use the "Colour" spelling, but the config keys below use "Color". Unknown names give
+/// null.
+/// </summary>
+static UnityScript.Lang.Array GetArrayFromTypeString (string type)
+{
+if (type == "HairColour") {
+return CharacterColourSelector.s_HairColour;
+} else if (type == "SkinColour") {
+return CharacterColourSelector.s_SkinColour;
+} else if (type == "ClothesColour") {
+return CharacterColourSelector.s_ClothesColour;
+} else if (type == "LowerClothesColour") {
+return CharacterColourSelector.s_LowerClothesColour;
+}
+return null;
+}
+
+public static UnityEngine.Color GenerateRandomColour (string type, int idx)
+{
+CharacterColourSelector.CheckInitialised();
+UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
+if (array == null) {
+UnityEngine.Debug.Log("Unable to retrieve colour array");
+return new UnityEngine.Color(0, 0, 0, 0);
+}
+// An index that is out of range picks a random group instead. The integer Range excludes its
+// maximum, so the last group is never chosen.
+if (idx > array.length - 1) {
+idx = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array.length - 1));
+}
+object inner = array[idx];
+if (!(inner is UnityScript.Lang.Array)) {
+inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+}
+UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
+// Same exclusive bound: the last colour in a group is never picked, and a group of one always
+// gives index 0.
+int num = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array2.length - 1));
+UnityEngine.Color color = (UnityEngine.Color)array2[num];
+return color;
+}
+
+/// <summary>
+/// Counts every colour across all groups. This gives the range of flat indices for
+/// GetColourByIndex.
+/// </summary>
+public static int CountColours (string type)
+{
+CharacterColourSelector.CheckInitialised();
+UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
+if (array == null) {
+UnityEngine.Debug.Log("Unable to retrieve colour array");
+return 0;
+}
+int num = 0;
+for (int i = 0; i < array.length; i++) {
+object inner = array[i];
+if (!(inner is UnityScript.Lang.Array)) {
+inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+}
+UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
+num += array2.length;
+}
+return num;
+}
+
+/// <summary>
+/// Index is flat across groups. With groups of 3 and 2, index 4 is the second colour of group 1.
+/// </summary>
+public static UnityEngine.Color GetColourByIndex (string type, int Index)
+{
+CharacterColourSelector.CheckInitialised();
+UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
+if (array == null) {
+UnityEngine.Debug.Log("Unable to retrieve colour array");
+return new UnityEngine.Color(0, 0, 0, 0);
+}
+int num = 0;
+for (int i = 0; i < array.length; i++) {
+object inner = array[i];
+if (!(inner is UnityScript.Lang.Array)) {
+inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+}
+UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
+for (int j = 0; j < array2.length; j++) {
+if (num == Index) {
+UnityEngine.Color color = (UnityEngine.Color)array2[j];
+return color;
+}
+num++;
+}
+}
+// An index beyond the total returns transparent black, the same as an unknown type.
+return new UnityEngine.Color(0, 0, 0, 0);
+}
+
+static UnityScript.Lang.Array InitColorArrayFromConfigVariables (string VariableName)
+{
+UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+int num = 0;
+while (true) {
+// A group exists only if its entry _N_0 is set, so groups end at the first N with no first colour.
+string text = Config.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(VariableName, "_"), (object)num), "_0"));
+if (text == null || text.Length == 0) {
+break;
+}
+array.Add(new UnityScript.Lang.Array());
+object inner = array[array.length - 1];
+if (!(inner is UnityScript.Lang.Array)) {
+inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+}
+UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
+int num2 = 0;
+while (true) {
+text = Config.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(VariableName, "_"), (object)num), "_"), (object)num2));
+if (text == null || text.Length == 0) {
+break;
+}
+Vector3 vec = StringUtils.ParseVec3(text);
+// Config holds 0–255 components, which are scaled to Unity's 0–1 range. Alpha defaults to 1.
+UnityEngine.Color color = new UnityEngine.Color(vec.x / 255, vec.y / 255, vec.z / 255);
+array2.Add(color);
+num2++;
+}
+num++;
+}
+return array;
+}
+
+static void CheckInitialised ()
+{
+// Only hair is checked, which works because all four arrays are built together here and cleared
+// together in ReleaseMemory.
+if (CharacterColourSelector.s_HairColour == null) {
+CharacterColourSelector.s_HairColour = CharacterColourSelector.InitColorArrayFromConfigVariables("HairColor");
+CharacterColourSelector.s_ClothesColour = CharacterColourSelector.InitColorArrayFromConfigVariables("ClothesColor");
+CharacterColourSelector.s_LowerClothesColour = CharacterColourSelector.InitColorArrayFromConfigVariables("LowerClothesColor");
+CharacterColourSelector.s_SkinColour = CharacterColourSelector.InitColorArrayFromConfigVariables("SkinColor");
+}
+}
+
+/// <summary>
+/// Clears the arrays. The next lookup rebuilds them from config.
+/// </summary>
+public static void ReleaseMemory ()
+{
+CharacterColourSelector.s_HairColour = null;
+CharacterColourSelector.s_ClothesColour = null;
+CharacterColourSelector.s_LowerClothesColour = null;
+CharacterColourSelector.s_SkinColour = null;
+}
+
+public virtual void Main ()
+{
+}
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class GirlName
+{
+	public GirlName(string girlName, int bitmask)
+	{
+		m_GirlName = girlName;
+		m_Bitmask = bitmask;
+	}
+	
+	public string m_GirlName;
+	public int m_Bitmask;
+	
+	public virtual bool CompareMask(int m)
+	{
+		// A name matches if it shares any bit with m.
+		return (m_Bitmask & m) > 0;
+	}
+}
+
+[System.Serializable]
+public partial class NameSelector : MonoBehaviour
+{
+	public TextAsset m_Txt;
+	
+	private  Array m_Names;
+	
+	public virtual bool IsInitialised()
+	{
+		return m_Names != null;
+	}
+	
+	public virtual bool Initialise()
+	{
+		if (!IsInitialised())
+		{
+			m_Names = new Array();
+			return ProcessText();
+		}
+		
+		return false;
+	}
+	
+	public virtual void Unload()
+	{
+		Object.Destroy(m_Txt);		
+	}
+	
+	public virtual int CountNames(int bitmask)
+	{
+		int count = 0;
+		
+		for(int i=0; i<m_Names.length; ++i)
+		{
+			GirlName gn = (GirlName) m_Names[i];
+			
+			if (gn.CompareMask(bitmask))
+				count++;
+		}
+		
+		return count;
+	}
+	
+	/// <summary>
+	/// n is 1-based; 0 or a value beyond the count gives an empty string.
+	/// </summary>
+	public virtual string GetNthNameWithMask(int n, int m)
+	{
+		int cur = 0;
+		
+		for(int i=0; i<m_Names.length; ++i)
+		{
+			GirlName gn = (GirlName) m_Names[i];
+			
+			if (gn.CompareMask(m))
+			{
+				cur++;
+				if (cur == n)
+					return gn.m_GirlName;
+			}
+		}
+		
+		return "";
+	}
+
+	public virtual string PickName(int e)
+	{
+		if (m_Names == null)
+			Initialise();
+		
+		int cc = CountNames(e);
+		
+		if (cc == 0)
+			return "";
+		
+		// Random.value can return 1, which makes nt equal to cc and gives an empty string from the
+		// lookup.
+		int nt = (int)(Random.value * cc);
+		
+		return GetNthNameWithMask(nt + 1, e);
+	}
+	
+	public virtual void Main()
+	{
+	}
+
+}

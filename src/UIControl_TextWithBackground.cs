@@ -1,0 +1,211 @@
+using System;
+
+[System.Serializable]
+public partial class UIControl_TextWithBackground : UIControl_TextureRegion
+{
+
+	private string m_Text;
+
+	private UnityEngine.GameObject m_GUIText;
+
+	private UnityEngine.GameObject m_GUIText1;
+
+	private string m_FontName;
+
+	private int m_FontSize;
+
+	private int m_CharsPerLine;
+
+	private UnityEngine.Vector4 m_Colour;
+
+	private int m_TextAlign;
+
+	private bool m_DoubleText;
+
+	public UIControl_TextWithBackground()
+	{
+		m_FontName = string.Empty;
+		m_FontSize = 16;
+		m_CharsPerLine = 40;
+		m_TextAlign = Alignment2D.HCentre;
+	}
+
+	/// <summary>
+	/// Replaces the characters of s starting at index "at" with c, keeping the length when c
+	/// replaces an equal run. It throws if at + c.Length exceeds s.Length.
+	/// </summary>
+	public virtual string setChars(string s, int at, string c)
+	{
+		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(s.Substring(0, at), c), s.Substring(checked(at + UnityScript.Lang.Extensions.get_length(c))));
+	}
+
+	public virtual void SetText(string t)
+	{
+		UIControl_TextWithBackground self = this;
+		// Text from SetText is wrapped, but text from the definition in Setup is not.
+		m_Text = self.AddLineBreaks(t);
+		self.DestroyGUIText();
+	}
+
+	public virtual string GetText()
+	{
+		return m_Text;
+	}
+
+	public override void SetVisible(bool b)
+	{
+		UIControl_TextWithBackground self = this;
+		base.SetVisible(b);
+		if (!IsVisible())
+		{
+			self.DestroyGUIText();
+		}
+	}
+
+	public override void Update()
+	{
+		UIControl_TextWithBackground self = this;
+		base.Update();
+		if (m_Visible && m_GUIText == null)
+		{
+			self.CreateGUIText();
+		}
+		else
+		{
+			if (!m_Visible && m_GUIText != null)
+			{
+				self.DestroyGUIText();
+			}
+		}
+	}
+
+	public override void OnRemove()
+	{
+		UIControl_TextWithBackground self = this;
+		base.OnRemove();
+		self.DestroyGUIText();
+	}
+
+	/// <summary>
+	/// Computes the GUIText pixel offset from the control rectangle, with y negated. Centred text
+	/// is anchored at the centre of the rectangle, and left-aligned text is anchored at its left
+	/// edge.
+	/// </summary>
+	public static UnityEngine.Vector2 CalcPixelOffset(int TextAlign, UnityEngine.Rect Dimensions)
+	{
+		UnityEngine.Vector2 result;
+		result = default(UnityEngine.Vector2);
+		if ((TextAlign & Alignment2D.Left) != 0)
+		{
+			result = new UnityEngine.Vector2(Dimensions.width * 0.5f, -Dimensions.height * 0.5f);
+			result += new UnityEngine.Vector2(Dimensions.x, -Dimensions.y);
+			result.x = Dimensions.x;
+		}
+		else
+		{
+			result = new UnityEngine.Vector2(Dimensions.width * 0.5f, -Dimensions.height * 0.5f);
+			result += new UnityEngine.Vector2(Dimensions.x, -Dimensions.y);
+		}
+		if (Build.ShouldRescaleUI())
+		{
+			UnityEngine.Vector2 uIScaleFactor = Build.GetUIScaleFactor();
+			UnityEngine.Vector2 baseHUDResolution = Build.GetBaseHUDResolution();
+			// When rescaling, the offset is first re-centred against the base HUD resolution and
+			// then scaled. For example, on a screen 1024 wide with base 480 and scale 2, x 100
+			// becomes (100-272)*2 = -344.
+			result.x = (result.x - (UnityEngine.Screen.width - baseHUDResolution.x) / 2f) * uIScaleFactor.x;
+			result.y = (result.y + (UnityEngine.Screen.height - baseHUDResolution.y) / 2f) * uIScaleFactor.y;
+		}
+		return result;
+	}
+
+	private UnityEngine.GameObject CreateTextControl(UnityEngine.Vector2 offset, UnityEngine.Vector4 colour)
+	{
+		UnityEngine.GameObject gameObject = new UnityEngine.GameObject(m_Text);
+		gameObject.transform.position = new UnityEngine.Vector3(0, 1, 0);
+		UnityEngine.GUIText gUIText = (UnityEngine.GUIText)gameObject.AddComponent("GUIText");
+		UnityEngine.Font font = Build.LoadBestFont(m_FontName, m_FontSize);
+		// A missing font is logged, but the text object is still created.
+		if (font == null)
+		{
+			UnityEngine.Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition("Error loading font ", m_FontName));
+		}
+		gUIText.font = font;
+		gUIText.text = m_Text;
+		gUIText.pixelOffset = CalcPixelOffset(m_TextAlign, m_Dimensions) + offset;
+		if ((m_TextAlign & Alignment2D.Left) != 0)
+		{
+			gUIText.anchor = UnityEngine.TextAnchor.MiddleLeft;
+		}
+		else
+		{
+			gUIText.anchor = UnityEngine.TextAnchor.MiddleCenter;
+		}
+		gUIText.material.color = colour;
+		return gameObject;
+	}
+
+	private void CreateGUIText()
+	{
+		UIControl_TextWithBackground self = this;
+		m_GUIText = self.CreateTextControl(new UnityEngine.Vector2(0, 0), m_Colour);
+		if (m_DoubleText)
+		{
+			// The shadow copy is black and shifted by one pixel, drawn as a second object beside
+			// the main text.
+			m_GUIText1 = self.CreateTextControl(new UnityEngine.Vector2(1, -1), new UnityEngine.Vector4(0, 0, 0, 1));
+		}
+	}
+
+	private void DestroyGUIText()
+	{
+		if (m_GUIText != null)
+		{
+			UnityEngine.Object.Destroy(m_GUIText);
+			m_GUIText = null;
+		}
+		if (m_GUIText1 != null)
+		{
+			UnityEngine.Object.Destroy(m_GUIText1);
+			m_GUIText1 = null;
+		}
+	}
+
+	public override void Setup(UIControlDef def)
+	{
+		base.Setup(def);
+		if (def.has_Text)
+		{
+			m_Text = def.Text;
+		}
+		if (def.has_FontName)
+		{
+			m_FontName = def.FontName;
+		}
+		if (def.has_FontSize)
+		{
+			m_FontSize = def.FontSize;
+		}
+		if (def.has_CharsPerLine)
+		{
+			m_CharsPerLine = def.CharsPerLine;
+		}
+		if (def.has_Colour)
+		{
+			m_Colour = def.Colour;
+		}
+		if (def.has_TextAlign)
+		{
+			m_TextAlign = def.TextAlign;
+		}
+		if (def.has_DoubleText)
+		{
+			// Double text is on only when UseDoubleText is 1.
+			m_DoubleText = (def.UseDoubleText == 1);
+		}
+	}
+
+	public override void Main()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+
+[Serializable]
+    public class UIPageMode_Heart_Inactive : UIPageMode_Heart
+    {
+        public override void Begin(int PreviousMode)
+        {
+            // Hides the heart until the hide conditions clear.
+            base.GetUIPage().SetControlsVisible(false);
+        }
+
+        public override void Update()
+        {
+            // Switches to active once no hide condition holds.
+            if (!ShouldBeInactive())
+                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+        }
+    }

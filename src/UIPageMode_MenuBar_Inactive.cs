@@ -1,0 +1,19 @@
+using System;
+
+[Serializable]
+    public class UIPageMode_MenuBar_Inactive : UIPageMode_MenuBar
+    {
+        public override void Begin(int PreviousMode)
+        {
+            // Hides the bar until no hide condition holds.
+            base.GetUIPage().SetControlsVisible(false);
+        }
+
+        public override void Update()
+        {
+            // Becomes active, not disabled, when re-shown; Active moves to Disabled itself if
+            // needed.
+            if (!ShouldBeInactive())
+                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+        }
+    }

@@ -1,0 +1,35 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class VOMapping : object
+{
+protected string m_AnimName;
+
+public virtual string AnimName ()
+{
+return this.m_AnimName;
+}
+
+public virtual UnityEngine.GameObject FindGameObject (string SoundName)
+{
+// Sound objects are named with an audio_ prefix in front of the sound name.
+string str = RuntimeServices.op_Addition("audio_", SoundName);
+return GameObject.Find(str);
+}
+
+public virtual void PlayVO ()
+{
+string soundName = this.GetSoundName();
+SoundFX.PlayAudioClip(RuntimeServices.op_Addition("audio_", soundName));
+}
+
+/// <summary>
+/// Returns an empty base name, so PlayVO would look for an object named just "audio_".
+/// </summary>
+public virtual string GetSoundName ()
+{
+return string.Empty;
+}
+}

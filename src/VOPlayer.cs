@@ -1,0 +1,52 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public partial class VOPlayer : object
+{
+public static UnityScript.Lang.Array m_VOMappings = new UnityScript.Lang.Array();
+
+/// <summary>
+/// Only the first mapping whose name matches plays. If none match, a note is logged.
+/// </summary>
+public static void AnimPlayedCallback (string AnimName)
+{
+for (int i = 0; i < VOPlayer.m_VOMappings.length; i++) {
+object obj = VOPlayer.m_VOMappings[i];
+if (!(obj is VOMapping)) {
+obj = RuntimeServices.Coerce(obj, typeof(VOMapping));
+}
+VOMapping vOMapping = (VOMapping)obj;
+if (vOMapping.AnimName() == AnimName) {
+vOMapping.PlayVO();
+return;
+}
+}
+UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Voice over mapping for anim ", AnimName), " was not found in Config.txt"));
+}
+
+/// <summary>
+/// Reads vomap_0, vomap_1 and so on until the first missing or empty key. A gap ends the list.
+/// </summary>
+public static void Initialise ()
+{
+VOPlayer.m_VOMappings = new UnityScript.Lang.Array();
+int num = 0;
+while (true) {
+string key = RuntimeServices.op_Addition("vomap_", (object)num);
+string def = Config.GetString(key);
+if (def != null && def.Length > 0) {
+VOPlayer.InitialiseDef(def);
+} else {
+break;
+}
+num++;
+}
+}
+
+public virtual void Main ()
+{
+}
+}
