@@ -219,7 +219,7 @@ public class ActivitySheet : Spreadsheet
     /// <summary>
     /// Clears every stored wait counter, making all activities ready.
     /// </summary>
-    public override void ResetCounters()
+    public virtual void ResetCounters()
     {
         int i = 0;
         for (; i<m_Entries.length; i++)
@@ -229,7 +229,7 @@ public class ActivitySheet : Spreadsheet
         }
     }
 	
-    public override void UpdateCounters()
+    public virtual void UpdateCounters()
     {
         int i = 0;
         for (; i<m_Entries.length; i++)
@@ -304,7 +304,7 @@ public class ActivitySheet : Spreadsheet
     /// Returns the activities whose mood overlaps the current mood, whose level is reached, and
     /// whose type overlaps TypeFilter. Any Special tag adds one more condition.
     /// </summary>
-    public override Array ListAvailable(int TypeFilter)
+    public virtual Array ListAvailable(int TypeFilter)
     {
         int level = GirlAttributes.GetLevel();
         int mood = GirlAttributes.GetMood();
@@ -344,7 +344,7 @@ public class ActivitySheet : Spreadsheet
     /// <summary>
     /// Linear search by Index. Returns null when no row has that index.
     /// </summary>
-    public override ActivityDef GetActivityByIndex(int idx)
+    public virtual ActivityDef GetActivityByIndex(int idx)
     {
         int i = m_Entries.length;
         ActivityDef a = null;
@@ -361,7 +361,7 @@ public class ActivitySheet : Spreadsheet
     /// <summary>
     /// Matches the exact level only, ignoring mood, type, counters and Special.
     /// </summary>
-    public override Array ListAvailableForLevel(int Level)
+    public virtual Array ListAvailableForLevel(int Level)
     {
         Array a = new Array();
         int i = m_Entries.length;

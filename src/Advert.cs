@@ -111,6 +111,12 @@ public partial class Advert {
 		return true;
 	}
 	
+	/// <summary>
+	/// Reads the server reply with the config file reader; no line is taken whole.
+	/// </summary>
+	public virtual void ParseText (String s) {
+		FileParser.ParseLines (s, line => false, ProcessFloat, ProcessString);
+	}
 	
 	private void CheckForAdvert (String s) {
 		// An empty or null reply leaves the state and m_WWW unchanged.

@@ -20,6 +20,11 @@ public class Build
 		return Config.GetInt("game_type") == GAME_MVG;
 	}
 
+	public static bool IsGlassesBuild()
+	{
+		return IsMVB();
+	}
+
 	public static string GameNameString()
 	{
 		string ret = null;

@@ -70,7 +70,7 @@ public class DialogueSheet : Spreadsheet
         return s_Instance;
     }
 
-    public override int CountEntries()
+    public virtual int CountEntries()
     {
         return m_Entries.length;
     }
@@ -78,7 +78,7 @@ public class DialogueSheet : Spreadsheet
     /// <summary>
     /// Returns null for an index past the end. A negative index is not checked here.
     /// </summary>
-    public override DialogueEntry GetEntryByIndex(int idx)
+    public virtual DialogueEntry GetEntryByIndex(int idx)
     {
         if (idx<m_Entries.length)
             return (DialogueEntry)m_Entries[idx];
@@ -118,7 +118,7 @@ public class DialogueSheet : Spreadsheet
     /// Counts the matches first, then picks a 1-based position among them. Both passes must use
     /// identical filters, or the pick can land on nothing.
     /// </summary>
-    public override DialogueEntry GetEntryWithParameters(int MoodMask, int TypeMask,
+    public virtual DialogueEntry GetEntryWithParameters(int MoodMask, int TypeMask,
                                                          int Level, bool IgnoreRenewTurns)
     {
         if (TypeMask==0)
@@ -141,7 +141,7 @@ public class DialogueSheet : Spreadsheet
     /// <summary>
     /// Counts each entry's cooldown down by one, stopping at zero.
     /// </summary>
-    public override void UpdateRenewTurns()
+    public virtual void UpdateRenewTurns()
     {
         DialogueEntry e = null;
         int i = m_Entries.length;
@@ -156,7 +156,7 @@ public class DialogueSheet : Spreadsheet
 
     // Begin Data /////////////////////////////////////////////////////////////////////////////
 
-    public override int CountEntriesWithParameters(int MoodMask, int TypeMask,
+    public virtual int CountEntriesWithParameters(int MoodMask, int TypeMask,
                                                    int Level, bool IgnoreRenewTurns)
     {
         int num = 0;
@@ -182,7 +182,7 @@ public class DialogueSheet : Spreadsheet
     /// Returns the entry-th match, counting from 1, in sheet order. It returns null when entry is 0
     /// or greater than the number of matches.
     /// </summary>
-    public override DialogueEntry GetNthEntryWithParameters(int entry, int MoodMask, int TypeMask,
+    public virtual DialogueEntry GetNthEntryWithParameters(int entry, int MoodMask, int TypeMask,
                                                             int Level, bool IgnoreRenewTurns) {
         int num = 0;
         int l = m_Entries.length;

@@ -53,6 +53,38 @@ public partial class FileParser : MonoBehaviour
 		// cleared.
 		PlayerPrefs.SetInt("___ParsedConfigFile" + UniqueId, 1);
 	}
+
+	public virtual void ParseText(string text, string filename)
+	{
+		ParseLines(text, Processor.ProcessLine, Processor.ProcessFloat, Processor.ProcessString);
+	}
+
+	/// <summary>
+	/// The one reader of the data files, shared with Advert. Blank lines and "//" comments are
+	/// skipped; any other line is first offered to lineHandler, and only a line it refuses is read
+	/// as "key = value" (a refused line without "=" is dropped).
+	/// </summary>
+	public static void ParseLines(string text, System.Func<string, bool> lineHandler, System.Func<string, float, bool> floatHandler, System.Func<string, string, bool> stringHandler)
+	{
+		foreach (string line in text.Split('\r', '\n'))
+		{
+			string trimmed = line.Trim();
+			if (trimmed.Length == 0 || trimmed.StartsWith("//") || lineHandler(line))
+				continue;
+
+			int eq = trimmed.IndexOf('=');
+			if (eq < 0)
+				continue;
+
+			string key = trimmed.Substring(0, eq).Trim();
+			string value = trimmed.Substring(eq + 1).Trim();
+			float number;
+			if (float.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+				floatHandler(key, number);
+			else
+				stringHandler(key, value);
+		}
+	}
 	
 	public virtual void CheckParsed()
 	{

@@ -305,7 +305,7 @@ public class Character {
 [Serializable]
 public class CharacterAttributes : GirlAttributes {
 	public CharacterAttributes () {}
-	public override void Main () {}
+	public virtual void Main () {}
 }
 [Serializable]
 public class CharacterTest : MonoBehaviour {

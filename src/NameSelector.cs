@@ -43,6 +43,23 @@ public partial class NameSelector : MonoBehaviour
 		return false;
 	}
 	
+	/// <summary>
+	/// Lines are "Name<TAB>bitmask"; blank lines are skipped. True when any name was read.
+	/// </summary>
+	public virtual bool ProcessText()
+	{
+		foreach (string line in m_Txt.text.Split('\r', '\n'))
+		{
+			if (line.Trim().Length == 0)
+				continue;
+			
+			string[] parts = line.Split('\t');
+			m_Names.Add(new GirlName(parts[0].Trim(), int.Parse(parts[1].Trim())));
+		}
+		
+		return m_Names.length > 0;
+	}
+	
 	public virtual void Unload()
 	{
 		Object.Destroy(m_Txt);		

@@ -29,7 +29,7 @@ public class Spreadsheet : LineProcessor
     /// Column startColumn maps to bit 0. Any non-null cell sets its bit, even one holding only
     /// spaces or "0".
     /// </summary>
-    public override int ReadMaskFromColumns(int startColumn, int endColumn, Array fields)
+    public virtual int ReadMaskFromColumns(int startColumn, int endColumn, Array fields)
     {
         int mask = 0;
         for (int i = startColumn; i<=endColumn; i++)
@@ -44,7 +44,7 @@ public class Spreadsheet : LineProcessor
     /// <summary>
     /// Returns null if any cell is blank or not a number, so one bad cell discards the whole array.
     /// </summary>
-    public override Array ReadIntArrayFromColumns(int startColumn, int endColumn, Array fields)
+    public virtual Array ReadIntArrayFromColumns(int startColumn, int endColumn, Array fields)
     {
         Array a = new Array();
         for(int i = startColumn; i<=endColumn; i++)
@@ -73,7 +73,7 @@ public class Spreadsheet : LineProcessor
     /// <summary>
     /// A blank cell gives 0 silently. A bad number logs an error and also gives 0.
     /// </summary>
-    public override int ReadIntFromColumn(int column, Array fields)
+    public virtual int ReadIntFromColumn(int column, Array fields)
     {
         int val = 0;
         if (fields[column]!=null)
@@ -94,7 +94,7 @@ public class Spreadsheet : LineProcessor
     /// <summary>
     /// Never returns null. A blank or whitespace-only cell gives the empty string.
     /// </summary>
-    public override string ReadStringFromColumn(int c, Array fields)
+    public virtual string ReadStringFromColumn(int c, Array fields)
     {
         string str = (string)fields[c];
 	
@@ -112,7 +112,7 @@ public class Spreadsheet : LineProcessor
     /// <summary>
     /// True for any non-empty text, including "0" or "false".
     /// </summary>
-    public override bool ReadBooleanFromColumn(int column, Array cols)
+    public virtual bool ReadBooleanFromColumn(int column, Array cols)
     {
         if (cols[column]!=null)
         {
@@ -122,23 +122,34 @@ public class Spreadsheet : LineProcessor
         return false;
     }
 
-    public override bool AddLine(Array fields)
+    /// <summary>
+    /// Splits a tab-separated row for AddLine; an empty cell is null (one of spaces is not).
+    /// </summary>
+    public override bool ProcessLine(string s)
+    {
+        Array fields = new Array();
+        foreach (string cell in s.Split('\t'))
+            fields.Add(cell.Length > 0 ? cell : null);
+        return AddLine(fields);
+    }
+
+    public virtual bool AddLine(Array fields)
     {
         return false;
     }
 	
-    public override int Count()
+    public virtual int Count()
     {
         return m_Entries.length;
     }
 	
-    public override object GetEntry()
+    public virtual object GetEntry()
     {
         // Picks a uniform random entry. It assumes the sheet is not empty.
         return m_Entries[(int)(Count() * Random.value)];
     }
 	
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -23,6 +23,17 @@ public partial class StringTokenizer
 		return null;
 	}
 	
+	/// <summary>
+	/// Plain split: tokens keep their spaces and empty tokens are kept, so "" gives one token.
+	/// </summary>
+	public virtual Array Tokenize( string str, string separator )
+	{
+		Array tokens = new Array();
+		foreach( string token in str.Split( new string[] { separator }, StringSplitOptions.None ) )
+			tokens.Add( token );
+		return tokens;
+	}
+	
 	// For the compiler
 	public virtual void Main(){}
 

@@ -67,5 +67,21 @@ public partial class StringUtils
 		}
 		return new Vector3( Convert.ToSingle( stuff[ 0 ] ), Convert.ToSingle( stuff[ 1 ] ), Convert.ToSingle( stuff[ 2 ] ) );
 	}
+	/// <summary>
+	/// Breaks "(a,b)" or "[a,b,c]" into its numbers, boxed as float (invariant culture); null when
+	/// one part is not a number.
+	/// </summary>
+	public static Array BreakDownVector( string s )
+	{
+		Array parts = new Array();
+		foreach( string part in s.Trim().Trim( '(', ')', '[', ']' ).Split( ',' ) )
+		{
+			float f;
+			if( !float.TryParse( part, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f ) )
+				return null;
+			parts.Add( f );
+		}
+		return parts;
+	}
 	public virtual void Main() {}
 }

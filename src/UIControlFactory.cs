@@ -33,7 +33,7 @@ public class UIControlFactory : LineProcessor
 	{
 	}
 
-	public override UnityEngine.Vector2 TexSize()
+	public virtual UnityEngine.Vector2 TexSize()
 	{
 		return m_TexSize;
 	}
@@ -53,7 +53,7 @@ public class UIControlFactory : LineProcessor
 	/// y, max x, max y). With a 512x512 texture, position "128,64" and size 32x32 give (0.25,
 	/// 0.125, 0.3125, 0.1875).
 	/// </summary>
-	public override UnityEngine.Vector4 ComputeTCV4(string s, UnityEngine.Vector2 size)
+	public virtual UnityEngine.Vector4 ComputeTCV4(string s, UnityEngine.Vector2 size)
 	{
 		UnityEngine.Vector2 vector = StringUtils.ParseVec2(s);
 		UnityEngine.Vector4 result;
@@ -339,7 +339,7 @@ public class UIControlFactory : LineProcessor
 	/// Linear search that returns the first definition with an exact, case-sensitive name match, or
 	/// null.
 	/// </summary>
-	public override UIControlDef FindDefByName(string Name)
+	public virtual UIControlDef FindDefByName(string Name)
 	{
 		int num = m_Entries.length;
 		int i = 0;
@@ -367,7 +367,7 @@ public class UIControlFactory : LineProcessor
 	/// In high-resolution HUD mode, the "&lt;Name&gt;_ipad" definition is preferred. If it is
 	/// missing, the plain name is used instead.
 	/// </summary>
-	public override UIControl CreateControl(string Name)
+	public virtual UIControl CreateControl(string Name)
 	{
 		UIControl result;
 		UIControlDef uIControlDef = null;
@@ -440,7 +440,7 @@ public class UIControlFactory : LineProcessor
 		return uIControl;
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -205,7 +205,7 @@ public class UIControl_Button : UIControl
 		}
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

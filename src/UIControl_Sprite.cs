@@ -47,7 +47,7 @@ public class UIControl_Sprite : UIControl
 		SetFrame(0);
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

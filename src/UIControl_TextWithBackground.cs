@@ -39,6 +39,36 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(s.Substring(0, at), c), s.Substring(checked(at + UnityScript.Lang.Extensions.get_length(c))));
 	}
 
+	/// <summary>
+	/// Once a line passes m_CharsPerLine characters, its last space so far becomes a newline; a
+	/// word longer than the limit breaks at the next space. Existing newlines restart the count.
+	/// </summary>
+	public virtual string AddLineBreaks(string t)
+	{
+		int lineStart = 0;
+		int lastSpace = -1;
+		for (int i = 0; i < t.Length; i++)
+		{
+			if (t[i] == '\n')
+			{
+				lineStart = i + 1;
+				lastSpace = -1;
+				continue;
+			}
+			if (t[i] == ' ')
+			{
+				lastSpace = i;
+			}
+			if (i - lineStart >= m_CharsPerLine && lastSpace >= 0)
+			{
+				t = setChars(t, lastSpace, "\n");
+				lineStart = lastSpace + 1;
+				lastSpace = -1;
+			}
+		}
+		return t;
+	}
+
 	public virtual void SetText(string t)
 	{
 		UIControl_TextWithBackground self = this;

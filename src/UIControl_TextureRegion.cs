@@ -16,7 +16,7 @@ public class UIControl_TextureRegion : UIControl
 		base.Setup(def);
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

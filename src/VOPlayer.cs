@@ -46,6 +46,19 @@ num++;
 }
 }
 
+/// <summary>
+/// def is "anim, sound"; a sound ending in * is a numbered set, whose * RandomVOMapping drops.
+/// </summary>
+public static void InitialiseDef (string def)
+{
+string[] parts = def.Split(',');
+if (parts[1].Trim().EndsWith('*')) {
+VOPlayer.m_VOMappings.Add(new RandomVOMapping(parts[0], parts[1]));
+} else {
+VOPlayer.m_VOMappings.Add(new SimpleVOMapping(parts[0], parts[1]));
+}
+}
+
 public virtual void Main ()
 {
 }
