@@ -15,6 +15,7 @@ public class Player
 	public Player(TextWriter output, string prefsFile, int? seed)
 	{
 		this.output = output;
+		Host.Reset();
 		Host.Output = output;
 		Host.BuildScene = Scenes.Build;
 		Host.SetPrefsFile(prefsFile);

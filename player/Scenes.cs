@@ -71,7 +71,7 @@ public static class Scenes
 				Parser("Dialogue", (LineProcessor)Add("Dialogue", typeof(DialogueSheet)).GetComponent(typeof(DialogueSheet)), "Dialogue");
 				break;
 			case 12:
-				Add("MainMenu", typeof(MainScreenController), typeof(PlayHavenBadge));
+				((PlayHavenBadge)Add("MainMenu", typeof(MainScreenController), typeof(PlayHavenBadge)).GetComponent(typeof(PlayHavenBadge))).mGUIStyle = new GUIStyle();
 				Add("MusicPlayer", typeof(AudioSource), typeof(MusicPlayer));
 				break;
 			case 13: Add("Achievements", typeof(AchievementsController)); break;

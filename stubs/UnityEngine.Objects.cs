@@ -504,7 +504,7 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public Material material;
+		public Material material = new Material((Shader)null);
 		public Vector2 pixelOffset;
 		public TextAnchor anchor;
 		public TextAlignment alignment;

@@ -150,6 +150,14 @@ namespace EngineHost
 		public static void SetPlatform(RuntimePlatform p) { Application.platform = p; }
 		public static void SetPrefsFile(string path) { PlayerPrefs.Load(path); }
 		public static void EndRun() { PlayerPrefs.Save(); }
+		// A new run in the same process: every object goes, kept ones too.
+		public static void Reset()
+		{
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
+			objects.Clear(); destroyQueue.Clear();
+			pendingLevel = -1; QuitRequested = false; Time.frameCount = 0;
+			Input.held = Input.wasHeld = false;
+		}
 	}
 }
 
