@@ -121,7 +121,7 @@ namespace UnityEngine
 				if (n is Transform t) { g.transform = t; t.children = new List<Transform>(); t.parent = parent; parent?.children.Add(t); }
 				g.components.Add(n);
 			}
-			foreach (Transform child in transform.children) child.gameObject.CloneTree(g.transform, register);
+			foreach (Transform child in transform.children) child.gameObject.CloneTree(g.transform, false);
 			if (register) Host.RegisterTree(g);
 			return g;
 		}

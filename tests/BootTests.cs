@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // The start: scenes 0, 1 and 11 lead to the main menu, and the prefs are saved between runs.
@@ -10,8 +11,7 @@ public class BootTests
 		string prefs = PlayerRun.NewPrefs();
 		string output = PlayerRun.Run(prefs, "wait 60", "screen", "click 160 66", "wait 20", "screen");
 
-		Assert.Contains("[scene] 0\n[scene] 1\n[scene] 11\n", output);
-		Assert.Contains("[scene] 12\n", output);
+		Assert.Equal(new[] { "[scene] 0", "[scene] 1", "[scene] 11", "[scene] 12" }, output.Split('\n').Where(l => l.StartsWith("[scene]")));
 		foreach (string label in new[] { "Resume", "Match Making", "Help", "Achievements", "More Apps", "Tell A Friend", "Unlock Full Game", "Lite", "Debug" })
 			Assert.Contains("\"" + label + "\"", output);
 		Assert.DoesNotContain("[error]", output);

@@ -10,5 +10,14 @@ public static class PlayerRun
 		return output.ToString();
 	}
 
-	public static string NewPrefs() { return Path.GetTempFileName(); }
+	// A prefs file holding the given lines ("int<TAB>key<TAB>value").
+	public static string NewPrefs(params string[] lines)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllLines(file, lines);
+		return file;
+	}
+
+	// What follows the last occurrence of marker.
+	public static string After(string output, string marker) { return output.Substring(output.LastIndexOf(marker)); }
 }
