@@ -118,7 +118,7 @@ namespace UnityEngine
 			foreach (Component c in components.Where(c => !c.destroyed))
 			{
 				Component n = c.CloneFor(g);
-				if (n is Transform t) { g.transform = t; t.children = new List<Transform>(); t.parent = parent; parent?.children.Add(t); }
+				if (n is Transform t) { g.transform = t; t.children = new List<Transform>(); t.parent_ = parent; parent?.children.Add(t); }
 				g.components.Add(n);
 			}
 			foreach (Transform child in transform.children) child.gameObject.CloneTree(g.transform, false);
