@@ -134,12 +134,12 @@ public class ActivityDef
     }
 	
     /// <summary>
-    /// Picks the DialoguePoints column for the character type. An unknown type logs an error and
-    /// contributes 0 instead of throwing.
+    /// Picks the DialoguePoints column for the character type index. The Average type contributes
+    /// 0; an unknown type logs an error and contributes 0 instead of throwing.
     /// </summary>
     int ComputeDialogueTypePoints(int type)
     {
-        if (type == DialogueType.Mask_Average) return 0;
+        if (type == DialogueType.Index_Average) return 0;
 
         int idx = 0;
         if (type == DialogueType.Index_Hippie) idx = 0;

@@ -78,8 +78,8 @@ return true;
 
 public static void Initialise ()
 {
-if (LoadEnvironmentByDialogType()) {
-// Needs m_Environment to be set, so the disabled-environments path reaches this line with null.
+// With environments disabled nothing was loaded, so there is no room to scale.
+if (LoadEnvironmentByDialogType() && m_Environment != null) {
 UnityEngine.Vector3 vector3 = new UnityEngine.Vector3(10, 10, 10);
 m_Environment.transform.localScale = vector3;
 }

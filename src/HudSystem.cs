@@ -11,11 +11,12 @@ public class HudSystem
 
 	/// <summary>
 	/// Must be called from an OnGUI callback. The level-up hud is drawn after the dialog, so it
-	/// appears on top.
+	/// appears on top; the message log comes last.
 	/// </summary>
 	public static void DoGUI()
 	{
 		TextDialog.DoGUI();
 		LevelUpHud.DoGUI();
+		MessageLog.DoGUI();
 	}
 }
