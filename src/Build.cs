@@ -153,7 +153,7 @@ public class Build
 	
 	public static bool ShouldJumpToBuyCheck()
 	{
-		return IsFreeVersion() && GirlAttributes.GetLevel() >= 5;
+		return IsFreeVersion() && GirlAttributes.GetLevel() >= LevelChecker.GetUpsellLevel();
 	}
 
 	/* This is the factor required to scale pixel co-ordinates for UI
