@@ -21,13 +21,11 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
         public static readonly float Epsilon = float.Epsilon;
 
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Tan(float f) => (float)Math.Tan(f);
-        public static float Asin(float f) => (float)Math.Asin(f);
         public static float Acos(float f) => (float)Math.Acos(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
@@ -38,8 +36,6 @@ namespace UnityEngine
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
         public static float Floor(float f) => (float)Math.Floor(f);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static float Round(float f) => (float)Math.Round(f);
         // Math.Round's default rounds half to even, as Unity's RoundToInt does.
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
@@ -350,22 +346,10 @@ namespace UnityEngine
             a.GetColumn(0) == b.GetColumn(0) && a.GetColumn(1) == b.GetColumn(1) && a.GetColumn(2) == b.GetColumn(2) && a.GetColumn(3) == b.GetColumn(3);
         public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !(a == b);
 
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector4 r = this * new Vector4(p.x, p.y, p.z, 1f);
-            float w = 1f / r.w;
-            return new Vector3(r.x * w, r.y * w, r.z * w);
-        }
-
         public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
             m00 * p.x + m01 * p.y + m02 * p.z + m03,
             m10 * p.x + m11 * p.y + m12 * p.z + m13,
             m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
-        public Vector3 MultiplyVector(Vector3 v) => new Vector3(
-            m00 * v.x + m01 * v.y + m02 * v.z,
-            m10 * v.x + m11 * v.y + m12 * v.z,
-            m20 * v.x + m21 * v.y + m22 * v.z);
 
         // Translation * Rotation * Scale.
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -378,16 +362,6 @@ namespace UnityEngine
                 m02 = c2.x, m12 = c2.y, m22 = c2.z,
                 m03 = pos.x, m13 = pos.y, m23 = pos.z, m33 = 1f
             };
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                var r = new Matrix4x4();
-                for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i];
-                return r;
-            }
         }
 
         // General inverse by Gauss-Jordan elimination; a singular matrix gives zero, as in Unity.
@@ -442,10 +416,8 @@ namespace UnityEngine
         public static Color white => new Color(1f, 1f, 1f, 1f);
         public static Color black => new Color(0f, 0f, 0f, 1f);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-        public static Color grey => gray;
         public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
         public static Color red => new Color(1f, 0f, 0f, 1f);
-        public static Color green => new Color(0f, 1f, 0f, 1f);
         public static Color blue => new Color(0f, 0f, 1f, 1f);
         public static Color clear => new Color(0f, 0f, 0f, 0f);
 
@@ -523,7 +495,6 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
         public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
 
-        public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
 
         // enter is the distance along the ray; false if parallel or the plane lies behind the origin
         // (then enter is negative, or 0 when parallel).
