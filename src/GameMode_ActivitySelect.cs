@@ -41,6 +41,8 @@ public class GameMode_ActivitySelect : GameLogicMode {
 					
 					// The breakup activity goes to Plead rather than to feedback.
 					if (activity.Special == "Breakup") {
+						Stats.Increment(activity.StatsId);
+						MotorTasks.LastStatsId = activity.StatsId;
 						SetLogicMode(GameModes.Plead);
 						return;
 					}

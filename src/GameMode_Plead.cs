@@ -18,6 +18,7 @@ public class GameMode_Plead : GameLogicMode
 		DialogueEntry entry = default(DialogueEntry);
 		// Looks up a plead line matching the current personality mask and level.
 		entry = DialogueSheet.Instance().GetEntryWithParameters(MoodTypes.Plead, GirlAttributes.GetDialogueTypeMask(), GirlAttributes.GetLevel(), true);
+		MotorTasks.LastGirlStatement = entry;
 		if (entry == null)
 		{
 			Debug.LogError("Error: couldn't find breakup dialog line.");

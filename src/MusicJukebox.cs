@@ -82,10 +82,12 @@ public class MusicJukebox
 	}
 	
 	/// <summary>
-	/// Initialise the music jukebox.
+	/// Initialise the music jukebox. A pause left by a page the last scene closed (the love page's
+	/// Let her go, game over) is dropped, so the new scene's songs play.
 	/// </summary>
 	public static void Initialise()
 	{
+		s_Paused = false;
 		Populate();
 	}
 	
