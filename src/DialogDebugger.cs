@@ -72,7 +72,7 @@ public class DialogDebugger : MonoBehaviour {
 
 	public virtual void Update() {
 		s_Character.Update();
-		GameLogicController.Instance().Update();
+		DialogDebuggerController.Instance().Update();
 		m_GirlMotorSystem.Update();	
 		FreeCamera.Update();
 		
@@ -89,8 +89,8 @@ public class DialogDebugger : MonoBehaviour {
 			m_CurrentLine-= 10;	
 		
 		// Wraps the index around the entry count, e.g. with 100 entries, 105 becomes 5 and -3
-		// becomes 97. An index equal to the count is not wrapped.
-		if (m_CurrentLine > DialogueSheet.Instance().CountEntries())
+		// becomes 97.
+		if (m_CurrentLine >= DialogueSheet.Instance().CountEntries())
 			m_CurrentLine-= DialogueSheet.Instance().CountEntries();
 		
 		if (m_CurrentLine < 0)

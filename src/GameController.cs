@@ -17,6 +17,9 @@ public class GameController : MonoBehaviour {
 	public GameController() {
 		UITasks.Reset();
 		GameTasks.Reset();
+		// Touch mode and a touch being answered end with the scene they were in.
+		MotorTasks.AllowInteraction = false;
+		MotorTasks.TouchBodyPart = -1;
 		
 		GameLogicController logic = GameLogicController.Instance();
 		logic.Initialise();

@@ -139,7 +139,8 @@ public class MFModeShake_Active : MFModeShakeMode
 
 public class MotorFunction_Shake : MotorFunction
 {
-	Vector3 m_Acc;
+	// The first reading is the baseline, so entering a scene is not taken for a shake.
+	Vector3 m_Acc = Input.acceleration;
 
 	public MotorFunction_Shake ()
 	{

@@ -168,6 +168,7 @@ namespace UnityEngine
 	{
 		internal Transform parent_;
 		internal List<Transform> children = new List<Transform>();
+		internal Quaternion? restRotation;   // a model bone's: the rotation the model's clips hold it in
 		public Vector3 localPosition = Vector3.zero;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
@@ -471,6 +472,9 @@ namespace UnityEngine
 		public void Sample() { }
 		internal void Advance(float dt)
 		{
+			// A playing clip poses the bones below it, as a skeletal clip does each frame: here each
+			// bone goes back to its rest rotation, and LateUpdate may turn it from there.
+			if (isPlaying) foreach (Transform t in gameObject.GetComponentsInChildren(typeof(Transform))) if (t.restRotation.HasValue) t.localRotation = t.restRotation.Value;
 			foreach (AnimationState s in states.Values.Where(s => s.enabled))
 			{
 				s.time += dt * s.speed;

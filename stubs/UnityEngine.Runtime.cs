@@ -156,7 +156,7 @@ namespace EngineHost
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); destroyQueue.Clear();
 			pendingLevel = -1; QuitRequested = false; Time.frameCount = 0;
-			Input.held = Input.wasHeld = false;
+			Input.held = Input.wasHeld = false; Input.acceleration = new Vector3(0, 0, -1);
 		}
 	}
 }
@@ -295,7 +295,8 @@ namespace UnityEngine
 	}
 
 	// Assets from the Resources folder, each loaded once: .txt/.bytes text assets, .png textures,
-	// .ttf fonts, .shader shaders and .prefab models (plain text: bone, mesh and clip lines).
+	// .ttf fonts, .shader shaders and .prefab models (plain text: bone, mesh and clip lines; a bone
+	// may add its local rotation as Euler angles in degrees after its position).
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -355,6 +356,8 @@ namespace UnityEngine
 				if (p[0] == "bone")
 				{
 					g.transform.localPosition = new Vector3(float.Parse(p[3], CultureInfo.InvariantCulture), float.Parse(p[4], CultureInfo.InvariantCulture), float.Parse(p[5], CultureInfo.InvariantCulture));
+					if (p.Length > 8) g.transform.localRotation = Quaternion.Euler(float.Parse(p[6], CultureInfo.InvariantCulture), float.Parse(p[7], CultureInfo.InvariantCulture), float.Parse(p[8], CultureInfo.InvariantCulture));
+					g.transform.restRotation = g.transform.localRotation;
 					bones[p[1]] = g.transform;
 				}
 				else
