@@ -42,7 +42,6 @@ namespace UnityEngine
 			if (c is GameObject g) { g.transform.position = position; g.transform.rotation = rotation; }
 			return c;
 		}
-		public static Object FindObjectOfType(Type t) { return Host.AllComponents().FirstOrDefault(c => t.IsInstanceOfType(c)); }
 	}
 
 	public sealed class GameObject : Object
@@ -160,7 +159,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout = true;
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -185,8 +183,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
 
@@ -219,17 +215,13 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Translate(Vector3 v) { position += rotation * v; }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -351,7 +343,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		internal override Component CloneFor(GameObject g)
 		{
 			Renderer r = (Renderer)base.CloneFor(g);
@@ -438,7 +429,6 @@ namespace UnityEngine
 		public int layer;
 		public WrapMode wrapMode;
 		public AnimationBlendMode blendMode;
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 	}
 
 	// Clips come from the model; a playing state's time grows by deltaTime * speed each frame.
@@ -446,7 +436,6 @@ namespace UnityEngine
 	{
 		internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		public AnimationState this[string name] { get { return name != null && states.TryGetValue(name, out AnimationState s) ? s : null; } }
 		public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 		public void AddClip(string name, float length) { states[name] = new AnimationState { name = name, clip = new AnimationClip { name = name, length = length }, wrapMode = wrapMode }; }
@@ -497,7 +486,7 @@ namespace UnityEngine
 		bool playing;
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, mute;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; Host.Out("[audio] play " + name); }
 		public void Stop() { if (playing) Host.Out("[audio] stop " + name); playing = false; }

@@ -169,15 +169,13 @@ namespace UnityEngine
 		public static int frameCount;
 		public static float time { get { return frameCount * deltaTime; } }
 		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeScale = 1;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId, tapCount;
 	}
 
 	public enum KeyCode
@@ -212,7 +210,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.IPhonePlayer;
 		public static bool isEditor { get { return false; } }
-		public static int loadedLevel { get { return EngineHost.Host.LoadedLevel; } }
 		public static void LoadLevel(int index) { EngineHost.Host.pendingLevel = index; }
 		public static void OpenURL(string url) { EngineHost.Host.Out("[url] " + url); }
 		public static void Quit() { EngineHost.Host.QuitRequested = true; }
@@ -266,7 +263,6 @@ namespace UnityEngine
 		}
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void SetInt(string key, int v) { values[key] = v; }
 		public static void SetFloat(string key, float v) { values[key] = v; }
 		public static void SetString(string key, string v) { values[key] = v; }
