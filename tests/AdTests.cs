@@ -38,7 +38,7 @@ public class AdTests
 	[Fact]
 	public void TheInitialOfferIsShownClickedAndClosed()
 	{
-		string output = Play(null, null, PlayerRun.NewPrefs(), "wait 40", "screen", "click 200 300", "wait 10", "click 70 35", "wait 2", "screen");
+		string output = Play("offers-initial.txt", null, PlayerRun.NewPrefs(), "wait 40", "screen", "click 200 300", "wait 10", "click 70 35", "wait 2", "screen");
 		Assert.Contains("quad 0 0 320 480 downloaded", output);
 		Assert.Contains("[adserver] displayed offerid=initial-1", output);
 		Assert.Contains("[url] http://store.example/initial-offer", output);
@@ -64,7 +64,7 @@ public class AdTests
 	{
 		string[] toGame = { "click 160 66", "wait 5" }, back = { "wait 60", "click 40 16", "wait 30" };
 		string prefs = Partner();
-		string output = Play(null, "7", prefs, new[] { "wait 40", "click 70 35" }.Concat(toGame).Concat(new[] { "screen", "wait 5", "click 80 456", "wait 100", "click 240 456" }).Concat(back)
+		string output = Play(null, "7", prefs, new[] { "wait 40" }.Concat(toGame).Concat(new[] { "screen", "wait 5", "click 80 456", "wait 100", "click 240 456" }).Concat(back)
 			.Concat(toGame).Concat(new[] { "wait 100", "click 240 456" }).Concat(back).Concat(toGame).Concat(new[] { "wait 40" }).ToArray());
 		Assert.Contains("[scene] 16", output);
 		Assert.Contains("quad 0 0 320 480 downloaded", output);
