@@ -229,11 +229,6 @@ namespace UnityEngine
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d, worldUp);
 		}
-		internal override Component CloneFor(GameObject g)
-		{
-			Transform t = (Transform)base.CloneFor(g);
-			return t;
-		}
 	}
 
 	public class Camera : Behaviour

@@ -125,7 +125,7 @@ namespace EngineHost
 		public static void LoadScene(int level)
 		{
 			foreach (GameObject g in objects.ToList())
-				if (!g.keep && !(g.transform.parent_ != null))
+				if (!g.keep && g.transform.parent_ == null)
 				{
 					foreach (MonoBehaviour b in g.GetComponentsInChildren(typeof(MonoBehaviour)))
 						if (b.enabled) Send(b, "OnDisable");
@@ -149,7 +149,12 @@ namespace EngineHost
 		public static void Seed(int seed) { UnityEngine.Random.rng = new System.Random(seed); }
 		public static void SetPlatform(RuntimePlatform p) { Application.platform = p; }
 		public static void SetPrefsFile(string path) { PlayerPrefs.Load(path); }
-		public static void EndRun() { PlayerPrefs.Save(); }
+		// The run ends once the requests it sent are answered, as a device's would be in the meantime.
+		public static void EndRun()
+		{
+			PlayerPrefs.Save();
+			lock (WWW.sent) { try { System.Threading.Tasks.Task.WaitAll(WWW.sent.ToArray(), TimeSpan.FromSeconds(10)); } catch (AggregateException) { } WWW.sent.Clear(); }
+		}
 		// A new run in the same process: every object goes, kept ones too.
 		public static void Reset()
 		{
@@ -386,9 +391,13 @@ namespace UnityEngine
 
 		public WWW(string url) { request = Start(() => client.GetAsync(url)); }
 		public WWW(string url, WWWForm form) { request = Start(() => client.PostAsync(url, new FormUrlEncodedContent(form.fields))); }
+		internal static readonly List<System.Threading.Tasks.Task> sent = new List<System.Threading.Tasks.Task>();
 		static System.Threading.Tasks.Task<HttpResponseMessage> Start(Func<System.Threading.Tasks.Task<HttpResponseMessage>> f)
 		{
-			try { return f(); } catch (Exception e) { return System.Threading.Tasks.Task.FromException<HttpResponseMessage>(e); }
+			System.Threading.Tasks.Task<HttpResponseMessage> t;
+			try { t = f(); } catch (Exception e) { t = System.Threading.Tasks.Task.FromException<HttpResponseMessage>(e); }
+			lock (sent) sent.Add(t);
+			return t;
 		}
 
 		void Finish()
