@@ -144,6 +144,7 @@ public class GirlGenerationController : MonoBehaviour
     public virtual void Update()
     {
         AdManager.Update();
+        if (m_Character != null) m_Character.Update();
 
         if (m_Initialised == false)
         {

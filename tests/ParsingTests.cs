@@ -142,6 +142,18 @@ public class ParsingTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ControlsFile_TraitGaugeShowsItsValueAsAFrameOfTheAtlas()
+	{
+		UIControlFactory factory = go.AddComponent<UIControlFactory>();
+		Parse(factory, ((TextAsset) Resources.Load("specific/data/Controls")).text);
+		UIControl_Sprite gauge = Assert.IsType<UIControl_Sprite>(factory.CreateControl("CharacterInfo_Gauge"));
+		Vector2 empty = gauge.UVMin();
+		gauge.SetFrame(3);
+		Assert.Equal(empty.y + 36f / 512, gauge.UVMin().y, 5);
+		Assert.Equal(gauge.UVMin().y + 12f / 512, gauge.UVMax().y, 5);
+	}
+
+	[Fact]
 	public void NameSelector_PicksOnlyNamesWithTheGroupBit()
 	{
 		NameSelector selector = go.AddComponent<NameSelector>();

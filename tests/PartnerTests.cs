@@ -10,6 +10,7 @@ public class PartnerTests
 	static readonly string[] ToCandidates = { "click 265 456", "click 265 456", "click 265 456", "click 265 456", "click 265 456", "click 265 456", "click 265 456", "wait 80" };
 
 	static string[] Script(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
+	static string Models(string screen) { return string.Join("\n", screen.Split('\n').Where(l => l.StartsWith("model "))); }
 
 	[Fact]
 	public void MatchMakingLeadsToThreeCandidatesAndSelectStartsTheDate()
@@ -27,6 +28,7 @@ public class PartnerTests
 		Assert.Contains("[scene] 1\n", output.Substring(output.IndexOf("scene 3")));
 		Assert.Contains("scene 4", screens[4]);
 		Assert.Contains("\"$", screens[4]);
+		Assert.Equal(Models(screens[3]), Models(screens[4]));   // a later candidate in her own colours, as in the date
 		Assert.DoesNotContain("[error]", output);
 
 		output = PlayerRun.Run(prefs, "wait 40", "click 160 66", "wait 3", "screen", "wait 60");
