@@ -56,6 +56,7 @@ public class GameMode_Plead : GameLogicMode
 	public override void End(int NextMode)
 	{
 		UITasks.Plead = false;
+		if (NextMode != GameModes.Breakup) MotorTasks.LastStatsId = null;
 		UITasks.PleadNextGameMode = -1;
 		UITasks.TalkBubble = null;
 	}

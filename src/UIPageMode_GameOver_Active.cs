@@ -8,6 +8,7 @@ using System;
             base.GetUIPage().SetControlsVisible(true);
             // A breakup the player started is not counted as being dumped.
             if (MotorTasks.LastStatsId != "BreakupAttempts") Stats.AddTimeGotDumped();
+            MotorTasks.LastStatsId = null;
 
             SoundFX.PlayAudioClip("audio_game_over");
             MusicJukebox.SetPaused(true);

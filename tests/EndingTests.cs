@@ -44,7 +44,6 @@ public class EndingTests
 	[Fact]
 	public void AFallingScoreEndsInHerBreakupLineGameOverAfter5sAndTheMenuAfter11sWithoutResume()
 	{
-		MotorTasks.LastStatsId = null;   // nothing picked yet, as in a new game process
 		string prefs = Partner(5, 1, 1);
 		string output = Run(prefs, null, Resume, new[] { "click 96 460", "wait 145", "screen", "wait 10", "screen", "wait 185", "screen", "wait 10", "screen", "wait 30", "click 160 66", "wait 30", "screen" });
 		string[] s = Screens(output);
@@ -63,11 +62,11 @@ public class EndingTests
 	}
 
 	[Fact]
-	public void ThePleaHasItsOwnClipStayGoesBackToTheActivitiesAndLeaveIsABreakupNotBeingDumped()
+	public void ThePleaHasItsOwnClipStayThenBeingDumpedCountsAndLeaveIsABreakupNotBeingDumped()
 	{
 		string prefs = Partner(50, 1, 1);
-		string output = Run(prefs, null, Resume, new[] { "click 288 460", "wait 120" }, BreakUp, new[] { "screen", "click 225 460", "wait 2", "screen" },
-			BreakUp, new[] { "click 95 460", "wait 400", "screen" });
+		string output = Run(prefs, () => GirlAttributes.SetInt("MaxLevel", 3), Resume, new[] { "click 288 460", "wait 120" }, BreakUp,
+			new[] { "screen", "click 225 460", "wait 2", "screen", "# hook", "click 40 460", "wait 2", "click 128 172", "wait 400", "screen" });   // two below her highest: dumped
 		string[] s = Screens(output);
 		Assert.Contains("[audio] play audio_vo_plead\n[log] Speaking line ", output);
 		Assert.Matches("text 200 88 \"(Please don't leave me, Romeo|Wait\\.\\.\\. are you|Don't go!)", s[0]);
@@ -75,13 +74,23 @@ public class EndingTests
 		Assert.Contains("\"Stay\"", s[0]);
 		Assert.DoesNotContain("\"Stay\"", s[1]);
 		Assert.Contains("\"Actions\"", s[1]);
-		Assert.Contains("[audio] play audio_game_over", output);
 		Assert.Contains("scene 12", s[2]);
 		var p = Prefs(prefs);
+		Assert.Equal(("1", "1", "1"), (p["Stats_BreakupAttempts"], p["Stats_TimesGotDumped"], p["Stats_Breakups"]));
+
+		prefs = Partner(50, 1, 1);
+		output = Run(prefs, null, Resume, new[] { "click 288 460", "wait 120" }, BreakUp, new[] { "click 95 460", "wait 400", "screen" });
+		Assert.Contains("[audio] play audio_game_over", output);
+		Assert.Contains("scene 12", Screens(output)[0]);
+		p = Prefs(prefs);
 		Assert.Equal("", p["GD_Name"]);
-		Assert.Equal("2", p["Stats_BreakupAttempts"]);   // each time she was asked
+		Assert.Equal("1", p["Stats_BreakupAttempts"]);
 		Assert.Equal("1", p["Stats_MaxLostLevel"]);
 		Assert.False(p.ContainsKey("Stats_TimesGotDumped") || p.ContainsKey("Stats_Breakups"));
+
+		prefs = Partner(5, 1, 1);   // the next partner dumps the player: counted
+		output = Run(prefs, null, Resume, new[] { "click 96 460", "wait 400" });
+		Assert.Equal("1", Prefs(prefs)["Stats_TimesGotDumped"]);
 		Assert.DoesNotContain("[error]", output);
 	}
 
