@@ -75,10 +75,12 @@ public class MenuTests
 		InAppPurchaseManager.UnlockForTest();
 		try
 		{
-			string output = PlayerRun.Run(PlayerRun.NewPrefs(), Boot, "screen", "click 160 202", "wait 15", "screen", "key Escape", "wait 15", "screen");
+			string prefs = PlayerRun.NewPrefs("int\tStats_GirlsDated\t3", "int\tStats_DaysDated\t12", "int\tStats_TimesGotDumped\t2", "int\tStats_Shaken\t7");
+			string output = PlayerRun.Run(prefs, Boot, "screen", "click 160 202", "wait 15", "screen", "key Escape", "wait 15", "screen");
 			Assert.DoesNotContain("Unlock Full Game", output);
 			Assert.Contains("scene 9", output);
 			Assert.Contains("Girls dated", output);
+			Assert.Contains("text 245 230 \"3\\n12\\n0\\n0\\n2\\n0\\n0\\n0\\n0\\n0\\n0\\n0\\n0\\n0\\n0\\n7\"", output);   // the saved stats, in the labels' order
 			Assert.Contains("scene 12", PlayerRun.After(output, "[screen]"));
 		}
 		finally { InAppPurchaseManager.LockFullGame(); }
