@@ -67,9 +67,7 @@ public partial class Advert {
 	public virtual void NotifyAdDisplayed () {
 		if (m_AdvertData != null && m_AdvertData.m_OfferId != null) {
 			String url = AssembleServerURL ("displayed");
-			// The offer id is added straight onto the command path with "&", with no "?" before
-			// it.
-			url = url + "&offerid=" + m_AdvertData.m_OfferId;
+			url = url + "?offerid=" + m_AdvertData.m_OfferId;
 			Debug.Log ("Notified displayed: " + url);
 			// Fire-and-forget: the reply is kept only in m_TempWWW, which the next notify
 			// overwrites, and is never read.
@@ -80,7 +78,7 @@ public partial class Advert {
 	public virtual void NotifyAdClicked () {
 		if (m_AdvertData != null && m_AdvertData.m_OfferId != null) {
 			String url = AssembleServerURL ("clicked");
-			url = url + "&offerid=" + m_AdvertData.m_OfferId;
+			url = url + "?offerid=" + m_AdvertData.m_OfferId;
 			m_TempWWW = new WWW (url);
 		}
 	}

@@ -69,9 +69,8 @@ public class BuyMeMoreInfoScreenController : MonoBehaviour
 			more_info_string_g += "* No ads!\n";
 		}
 		
-		// The text shown depends on the glasses build, not on the MVG check above. If the two
-		// flags disagree, the text set here is an empty string.
-		if (Build.IsGlassesBuild())
+		// The text shown follows the same MVG check, so it is the list that was filled.
+		if (!Build.IsMVG())
 		{
 			m_TextControl.SetText(more_info_string_g);
 		}

@@ -40,19 +40,17 @@ if (array == null) {
 UnityEngine.Debug.Log("Unable to retrieve colour array");
 return new UnityEngine.Color(0, 0, 0, 0);
 }
-// An index that is out of range picks a random group instead. The integer Range excludes its
-// maximum, so the last group is never chosen.
+// An index that is out of range picks a random group instead, any group alike.
 if (idx > array.length - 1) {
-idx = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array.length - 1));
+idx = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array.length));
 }
 object inner = array[idx];
 if (!(inner is UnityScript.Lang.Array)) {
 inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
 }
 UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
-// Same exclusive bound: the last colour in a group is never picked, and a group of one always
-// gives index 0.
-int num = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array2.length - 1));
+// Any colour of the group, the last one too; a group of one always gives index 0.
+int num = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array2.length));
 UnityEngine.Color color = (UnityEngine.Color)array2[num];
 return color;
 }

@@ -131,9 +131,8 @@ public class DialogueSheet : Spreadsheet
             return null;
         }
         else {
-            // For example, with num 4 and Random.value 0.6, the pick is (int)2.4 + 1 = 3, which is
-            // the third matching entry.
-            return GetNthEntryWithParameters((int)(num * Random.value) + 1,
+            // For example, with num 4 the pick is 1 to 4, and 3 is the third matching entry.
+            return GetNthEntryWithParameters(Random.Range(0, num) + 1,
                                              MoodMask, TypeMask, Level, IgnoreRenewTurns);
         }
     }

@@ -12,9 +12,11 @@ public class GameMode_Breakup : GameLogicMode {
 		m_Timer = 11.5f;
 		// Select a break up statement
 		DialogueEntry entry = DialogueSheet.Instance().GetEntryWithParameters(MoodTypes.Breakup, GirlAttributes.GetDialogueTypeMask(), GirlAttributes.GetLevel(), true);
-		UITasks.TalkBubble = entry.Statement;
-		MotorTasks.Speak = entry.Statement;
-		MotorTasks.LastGirlStatement = entry;
+		if (entry != null) {
+			UITasks.TalkBubble = entry.Statement;
+			MotorTasks.Speak = entry.Statement;
+			MotorTasks.LastGirlStatement = entry;
+		}
 		// Girl attributes are reset as the breakup begins.
 		GirlAttributes.Reset();
 	}

@@ -25,7 +25,7 @@ public class GameMode_GetFullVersion : GameLogicMode {
 		}
 		
 		if (m.length > 0)
-			return((string)(m[(int)(m.length * UnityEngine.Random.value)]));
+			return((string)(m[UnityEngine.Random.Range(0, m.length)]));
 		
 		return "<PlayerName> Would you like to get the full version of the game and check out all I have to offer you?";
 	}

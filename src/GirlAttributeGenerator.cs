@@ -202,7 +202,7 @@ public class GirlAttributeGenerator : MonoBehaviour
 			
 			int val = -1;
 			
-			if (bodyCount > 0)
+			if (count > 0)
 			{
 				bool exclusionJacksOff = false;
 				

@@ -29,10 +29,9 @@ public class GirlAttributes
 
     public static void SetLevel(int l) {
         SetInt("Level",l);
+		// Counts a fall-in-love only the first time level 20 is reached, before MaxLevel rises to it.
+		if(l==20 && GetInt("MaxLevel")<20)Stats.AddGirlFallenInLove();
         UpdateMaxLevel();
-		// Counts a fall-in-love only when level 20 is reached and MaxLevel is also 20, which holds
-		// right after UpdateMaxLevel raises it.
-		if(l==20 && GetInt("MaxLevel")==20)Stats.AddGirlFallenInLove();
     }
     public static int GetLevel() { return GetInt("Level"); }
 
@@ -195,7 +194,7 @@ public class GirlAttributes
             str+="Skin Colr: "+SkinColorString(GetInt("SkinColor"))+"("+GetInt("SkinColor")+") = "+ColorString(GetColor("SkinColorRGB"))+"\n";
             str+="Cloth Colr: "+ColorString(GetColor("ClothesColorRGB"))+" ";
             str+="Lwr cloth colr: "+ColorString(GetColor("LowerClothesColorRGB"))+"\n";
-            str+="UnderwearIndex: "+ColorString(GetColor("UnderwearIndex"))+"\n";
+            str+="UnderwearIndex: "+GetInt("UnderwearIndex")+"\n";
             str+="Build: "+GetInt("BuildIndex")+"\n";
             var arr = GetIntArray("BodyPartIndices");
             str+="Meshes: ("+arr.length+"): ";

@@ -54,12 +54,12 @@ public class HelpController : MonoBehaviour {
 		} catch (Exception) {
 			Loader.DoLoad(Loader.SCENE_MAINMENU);
 		}
+		m_TotalPages = m_Pages.length;
 		UISystem.AddControl(m_ButtonBack);
 		UISystem.AddControl(m_ButtonNext);
 		UISystem.AddControl(m_ButtonReturn);
 		#region Add the pages to the UISystem
-		// Runs to m_TotalPages rather than m_Pages.length, so it expects every page to have been
-		// created.
+		// m_TotalPages now counts the pages created, so a missing page is left out.
 		int i2 = 0;
 		while (i2 < m_TotalPages) {
 			UISystem.AddControl((UIControl)m_Pages[i2]);

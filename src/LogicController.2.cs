@@ -135,10 +135,11 @@ public class LogicController
 				}
 				
 				// Set new:
+				int previousModeId = m_CurrentModeId;
 				m_CurrentModeId = NextModeId;
 				m_CurrentModeIdx = i;
 				
-				m.Begin( m_CurrentModeId );
+				m.Begin( previousModeId );
 				return true;
 			}
 		}

@@ -56,7 +56,7 @@ public class MatchMakingPageBase
 			if( m_Texture == null)
 				Debug.LogError( "Failed to load texture " + m_TextureName);
 		}
-		else
+		else if( !m_Enabled)
 		{
 			// Free memory
 			m_Texture = null;

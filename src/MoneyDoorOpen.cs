@@ -254,9 +254,9 @@ public class Character {
 	private bool CheckLineIntersect (string BoneName, Vector3 InitialPos, Vector3 FinalPosition) {
 		GameObject bone = GameObject.Find(BoneName);
 		if (bone != null) {
-			// Both swipe ends are projected onto a plane built from the bone's z, and the segment
-			// between them is tested against the capsule.
-			float dist = bone.transform.position.z;
+			// Both swipe ends are projected onto a plane through the bone's z (a plane facing +z at
+			// distance d lies at z = -d), and the segment between them is tested against the capsule.
+			float dist = -bone.transform.position.z;
 			Vector3 p0 = ComputePositionOnPlane(InitialPos, dist);
 			Vector3 p1 = ComputePositionOnPlane(FinalPosition, dist);
 			CapsuleCollider collider = (CapsuleCollider)bone.GetComponent(typeof(CapsuleCollider));

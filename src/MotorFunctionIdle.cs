@@ -80,9 +80,9 @@ public class MFModeIdle_Active : MotorFunctionMode
 			Debug.LogError("Unhandled MoodType");
 		}
 
-		// This picks a numbered variant, e.g. neutral mood with Random.value 0.5 gives 12 * 0.5 =
-		// 6, so "idle_neutral_6".
-		var sizeAsFloat = ((float)(animCount)) * UnityEngine.Random.value;
+		// This picks a numbered variant below the count, e.g. neutral mood 6 of 12, so
+		// "idle_neutral_6".
+		var sizeAsFloat = (float)UnityEngine.Random.Range(0, animCount);
 		var size = (int)sizeAsFloat;
 		string animName = poseID + size;
 

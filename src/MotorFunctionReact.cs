@@ -83,17 +83,16 @@ public class MFModeReact_Active : MotorFunctionMode
 		// Reaction anim is not set. Pick one based on the meta data from the bema
 		if(MotorTasks.ScoreChange > 0)
 		{
-			// Random.value scaled by the list length gives the index, e.g. 9 * 0.5 = 4.5, which
-			// gives 4, "react_excited".
-			anim = (string)m_PosAnims[(int)(m_PosAnims.length*UnityEngine.Random.value)];
+			// A random index below the list length, e.g. 4 of 9, "react_excited".
+			anim = (string)m_PosAnims[UnityEngine.Random.Range(0, m_PosAnims.length)];
 		}
 		else if(MotorTasks.ScoreChange < 0)
 		{
-			anim = (string)m_NegAnims[(int)(m_NegAnims.length*UnityEngine.Random.value)];
+			anim = (string)m_NegAnims[UnityEngine.Random.Range(0, m_NegAnims.length)];
 		}
 		else
 		{
-			anim = (string)m_NeutralAnims[(int)(m_NeutralAnims.length*UnityEngine.Random.value)];
+			anim = (string)m_NeutralAnims[UnityEngine.Random.Range(0, m_NeutralAnims.length)];
 		}
 
 		// SetAnim returns false when the clip is missing. No end callback will come then, so a 3

@@ -109,9 +109,8 @@ public class MusicJukebox
 			// (all other songs are randomly selected)
 			if( !HasPlayedInitialMusic() == false || s_AllSongs.length <= GirlAttributes.GetDialogueTypeIndex() )
 			{
-				// The int Range excludes its upper bound, so the last song in the list is never
-				// picked here; with one song it yields 0.
-				rdm = UnityEngine.Random.Range( 0, s_AllSongs.length - 1 );
+				// Any song left in the list; with one song it yields 0.
+				rdm = UnityEngine.Random.Range( 0, s_AllSongs.length );
 			}
 			else 
 			{
@@ -169,6 +168,10 @@ public class MusicJukebox
 							if( GetRepeatCurrentSong() )
 							{
 								s_CurrentSong.Play();
+							}
+							else
+							{
+								StartNextSong();
 							}
 						}
 					}

@@ -112,9 +112,7 @@ public partial class NameSelector : MonoBehaviour
 		if (cc == 0)
 			return "";
 		
-		// Random.value can return 1, which makes nt equal to cc and gives an empty string from the
-		// lookup.
-		int nt = (int)(Random.value * cc);
+		int nt = Random.Range(0, cc);
 		
 		return GetNthNameWithMask(nt + 1, e);
 	}

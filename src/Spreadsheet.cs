@@ -146,7 +146,7 @@ public class Spreadsheet : LineProcessor
     public virtual object GetEntry()
     {
         // Picks a uniform random entry. It assumes the sheet is not empty.
-        return m_Entries[(int)(Count() * Random.value)];
+        return m_Entries[Random.Range(0, Count())];
     }
 	
     public virtual void Main()

@@ -145,7 +145,7 @@ public class UIControl_Button : UIControl
 			{
 				if (UnityEngine.Input.GetMouseButton(0) || UnityEngine.Input.GetMouseButton(1))
 				{
-					if (!m_IsDown)
+					if (!m_IsDown && (UnityEngine.Input.GetMouseButtonDown(0) || UnityEngine.Input.GetMouseButtonDown(1)))
 					{
 						m_IsDown = true;
 						self.SetDownTCs();

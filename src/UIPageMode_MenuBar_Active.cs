@@ -72,6 +72,7 @@ using UnityEngine;
                 {
                     m_MusicDisabledButton.SetVisible(false);
                     m_MusicEnabledButton.SetVisible(true);
+                    m_MusicEnabledButton.SetEnabled(true);
                     if (m_MusicEnabledButton.Clicked())
                         MusicJukebox.SetActive(false);
                     m_MusicNextSongButton.SetEnabled(true);

@@ -136,6 +136,8 @@ public class UISystemControlGroup
 			m_GameObject = null;
 			m_Mesh = null;
 		}
+		if(m_Material != null)
+			Material.Destroy(m_Material);
 		m_Material = null;
 	}
 	

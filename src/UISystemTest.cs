@@ -76,5 +76,6 @@ public class UISystemTest : MonoBehaviour
 	{
 		// Shutdown runs on disable so the UI GameObjects are destroyed with this component.
 		UISystem.Shutdown();
+		m_Initialised = false;
 	}
 }

@@ -48,9 +48,9 @@ public class MenuTests
 	[Fact]
 	public void HelpHasFivePagesWithNextStoppingAtTheEndAndReturnGoesBack()
 	{
-		string output = PlayerRun.Run(PlayerRun.NewPrefs(), Boot, "click 160 142", "wait 15", "click 55 456", "screen",
+		string output = PlayerRun.Run(PlayerRun.NewPrefs(), Boot, "click 160 142", "wait 15", "click 55 456", "press 160 300", "move 265 456", "release", "wait 2", "screen",
 			"click 265 456", "click 265 456", "click 265 456", "click 265 456", "click 265 456", "screen", "click 160 456", "wait 15", "screen");
-		Assert.Contains("Help 1/5", output);
+		Assert.Contains("Help 1/5", output.Split("[screen]")[1]);   // a press that starts off Next and slides onto it is no click
 		Assert.Contains("Help 5/5", output);
 		Assert.DoesNotContain("Help 6", output);
 		Assert.Contains("scene 12", PlayerRun.After(output, "[screen]"));

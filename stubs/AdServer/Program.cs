@@ -3,8 +3,8 @@
 // absolute form and are routed by their path alone.
 //   POST /getconfig             the posted adpoint's block from the offers file (key = value lines)
 //   GET  /offers/NAME.png       the blank offer.png
-//   GET  /displayed&offerid=ID  printed, answered 200 (the game puts no "?" before the id)
-//   GET  /clicked&offerid=ID    printed, answered 200
+//   GET  /displayed?offerid=ID  printed, answered 200
+//   GET  /clicked?offerid=ID    printed, answered 200
 //   GET  /levelcheck            the upsell level: ADSERVER_UPSELL_LEVEL, default 3
 // Usage: AdServer --urls http://127.0.0.1:PORT   (ADSERVER_OFFERS names another offers file)
 using System.Collections.Concurrent;
@@ -36,8 +36,8 @@ public static class AdServer
 			return blocks[n % blocks.Count];
 		});
 		app.MapGet("/offers/{name}.png", () => Results.File(Path.Combine(AppContext.BaseDirectory, "offer.png"), "image/png"));
-		app.MapGet("/displayed&offerid={id}", (string id) => { Print("displayed offerid=" + id); return ""; });
-		app.MapGet("/clicked&offerid={id}", (string id) => { Print("clicked offerid=" + id); return ""; });
+		app.MapGet("/displayed", (string offerid) => { Print("displayed offerid=" + offerid); return ""; });
+		app.MapGet("/clicked", (string offerid) => { Print("clicked offerid=" + offerid); return ""; });
 		app.MapGet("/levelcheck", () => { Print("levelcheck level=" + level); return level; });
 		return app;
 	}
