@@ -9,6 +9,6 @@ public class Achievement_ShakenNotStirred : Achievement {
 	}
 	
 	override public bool Update() {
-		return Stats.GetSkakenTimes () >= 10;	
+		return Stats.GetShakenTimes () >= 10;	
 	}
 }

@@ -9,6 +9,6 @@ public class Achievement_UnstableRelationship : Achievement {
 	}
 	
 	override public bool Update() {
-		return Stats.GetSkakenTimes () >= 30;	
+		return Stats.GetShakenTimes () >= 30;	
 	}
 }

@@ -9,6 +9,6 @@ public class Achievement_VirtualAbuse : Achievement {
 	}
 	
 	override public bool Update() {
-		return Stats.GetSkakenTimes () >= 100;	
+		return Stats.GetShakenTimes () >= 100;	
 	}
 }

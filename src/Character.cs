@@ -329,7 +329,7 @@ public class CharacterTest : MonoBehaviour {
 				m_Character = null;
 			}
 		} else if (m_Character == null) {
-			m_Character = new Character(new CharacterAttributes(), MotorTasks.UseLangerie);
+			m_Character = new Character(new CharacterAttributes(), MotorTasks.UseLingerie);
 		}
 		if (m_Character != null) {
 			Debug.Log("Updating character");

@@ -32,7 +32,7 @@ public class DialogDebugger : MonoBehaviour {
 	
 	public virtual void Start() {
 		m_GirlMotorSystem = new GirlMotorSystem();
-		s_Character = new Character(new CharacterAttributes(), MotorTasks.UseLangerie);
+		s_Character = new Character(new CharacterAttributes(), MotorTasks.UseLingerie);
 		m_GirlMotorSystem.SetCharacter(s_Character);
 		
 		// Clear the music since we don't use any sort of transition system here

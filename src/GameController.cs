@@ -45,7 +45,7 @@ public class GameController : MonoBehaviour {
 	
 	public virtual void Start() {
 		m_GirlMotorSystem = new GirlMotorSystem();
-		s_Character = new Character(new CharacterAttributes(), MotorTasks.UseLangerie);
+		s_Character = new Character(new CharacterAttributes(), MotorTasks.UseLingerie);
 		m_GirlMotorSystem.SetCharacter(s_Character);
 		
 		PositionCamera.DoPosition();

@@ -37,7 +37,7 @@ public class GameMode_ActivitySelect : GameLogicMode {
 					
 					// Special tags are matched exactly, case included.
 					if (activity.Special == "langerie")
-						MotorTasks.UseLangerie = true;
+						MotorTasks.UseLingerie = true;
 					
 					// The breakup activity goes to Plead rather than to feedback.
 					if (activity.Special == "Breakup") {

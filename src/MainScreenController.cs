@@ -212,7 +212,7 @@ public class MainScreenController : MonoBehaviour {
 	public virtual void Update() {
 		InAppPurchaseManager.Update();
 		// Reset every frame while on the menu.
-		MotorTasks.UseLangerie = false;
+		MotorTasks.UseLingerie = false;
 		if (m_ButtonResume.Clicked()) {
 			LoaderBackgroundImage.SetUseSpecificNextTime();
 			MotorTasks.Reset();

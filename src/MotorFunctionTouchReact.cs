@@ -57,7 +57,7 @@ public class MFModeTouchReact_Active : MotorFunctionMode
 
 	}
 
-	public virtual void TouchReachMVG()
+	public virtual void TouchReactMVG()
 	{
 		 // This mimics the choices made in the Matlab test game
 		int moodbonus=0;
@@ -70,12 +70,12 @@ public class MFModeTouchReact_Active : MotorFunctionMode
 
 		// For example, touching part 1 in a Good mood at level 2 gives (1+1)*2 - 4 - 2 = -2, so
 		// the reaction is positive.
-		int variable = (1+MotorTasks.TouchBodyPart)*2;
-		variable = variable - moodbonus - level;
+		int score = (1+MotorTasks.TouchBodyPart)*2;
+		score = score - moodbonus - level;
 		string anim=string.Empty;
 		
 		// Any mood other than Good always gives the negative reaction, whatever the score.
-		if(variable>0 || GirlAttributes.GetMood() != MoodTypes.Good)
+		if(score>0 || GirlAttributes.GetMood() != MoodTypes.Good)
 		{ // Bad
 			// Indexes by body part. Parts 0 to 3 map to face, leg, waist and chest in list order.
 			anim = (string)m_NegAnims[MotorTasks.TouchBodyPart];
@@ -90,7 +90,7 @@ public class MFModeTouchReact_Active : MotorFunctionMode
 		SetAnim(anim);
 	}
 
-	public virtual void TouchReachMVB()
+	public virtual void TouchReactMVB()
 	{
 		string anim=string.Empty;
 
@@ -112,8 +112,8 @@ public class MFModeTouchReact_Active : MotorFunctionMode
 		m_BodyPart = MotorTasks.TouchBodyPart;
 		m_Timer=0;
 
-		if(Build.IsMVG()) TouchReachMVG();
-		else TouchReachMVB();
+		if(Build.IsMVG()) TouchReactMVG();
+		else TouchReactMVB();
 		base.Begin(PreviousMode);
 	}
 
@@ -141,7 +141,7 @@ public class MFModeTouchReact_Active : MotorFunctionMode
 		{
 			if(MotorTasks.TouchBodyPart!=-1 && MotorTasks.TouchBodyPart!=m_BodyPart)
 			{
-				Begin(0);
+				Begin(LogicModeID.Inactive);
 			}
 		}
 	}

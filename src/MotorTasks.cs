@@ -14,7 +14,7 @@ public class MotorTasks
 	public static string ReactAnimation;
 	public static bool Celebrate;
 
-	public static bool UseLangerie;
+	public static bool UseLingerie;
 
 	/// <summary>
 	/// Empty means nothing to say. Speak's Active mode resets it to empty on End.
@@ -56,8 +56,7 @@ public class MotorTasks
 	public static int GetSelectedActivityIndex()
 	{
 		// PlayerPrefs.GetInt returns 0 when the key was never set.
-		int idx = PlayerPrefs.GetInt ("SelectedActivityIndex");
-		return idx;
+		return PlayerPrefs.GetInt ("SelectedActivityIndex");
 	}
 
 	public virtual void Main()

@@ -19,7 +19,7 @@ public class PickupMinigameController : MonoBehaviour
 	{
 		// Create a character to place in the level
 		m_GirlMotorSystem = new GirlMotorSystem();
-		m_Character = new Character( new CharacterAttributes(), MotorTasks.UseLangerie);
+		m_Character = new Character( new CharacterAttributes(), MotorTasks.UseLingerie);
 		m_GirlMotorSystem.SetCharacter( m_Character);
 
 		PositionCamera.DoPosition();

@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 /// </summary>
 [Serializable()]
 public 
-class Stats:object
+class Stats
 {
 	public static void AddGirlDated()
 	{
@@ -63,7 +63,7 @@ class Stats:object
 		Increment("Shaken");
 	}
 	
-	public static int GetSkakenTimes()
+	public static int GetShakenTimes()
 	{
 		return GetInt("Shaken");
 	}
