@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class CharacterColourSelector : object
+public class CharacterColourSelector
 {
 static UnityScript.Lang.Array s_HairColour;
 

@@ -2,7 +2,7 @@ using System;
 using Boo.Lang.Runtime;
 
 [Serializable]
-public class Environment : object
+public class Environment
 {
 /// <summary>
 /// A one-shot request: it is cleared as soon as the haunted room is chosen, so it covers only the

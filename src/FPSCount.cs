@@ -4,7 +4,7 @@ using Boo.Lang.Runtime;
 
 [Serializable()]
 public 
-class FPSCount:object
+class FPSCount
 {
 	private static float averageDelta;
 	

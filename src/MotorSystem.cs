@@ -31,7 +31,7 @@ public virtual void Register(MotorFunction mf, int priority)
 
 		if(mf.Priority() < mf2.Priority())
 		{
-			m_MotorFunctions.Splice((i), 0, mf);
+			m_MotorFunctions.Splice(i, 0, mf);
 			return;
 		}
 	}

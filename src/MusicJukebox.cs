@@ -104,29 +104,29 @@ public class MusicJukebox
 		
 		if( s_AllSongs.length != 0 )
 		{
-			int rdm;
+			int songIndex;
 			// Store the first song as the default menu song
 			// (all other songs are randomly selected)
-			if( !HasPlayedInitialMusic() == false || s_AllSongs.length <= GirlAttributes.GetDialogueTypeIndex() )
+			if( HasPlayedInitialMusic() || s_AllSongs.length <= GirlAttributes.GetDialogueTypeIndex() )
 			{
 				// Any song left in the list; with one song it yields 0.
-				rdm = UnityEngine.Random.Range( 0, s_AllSongs.length );
+				songIndex = UnityEngine.Random.Range( 0, s_AllSongs.length );
 			}
 			else 
 			{
-				rdm = GirlAttributes.GetDialogueTypeIndex();
+				songIndex = GirlAttributes.GetDialogueTypeIndex();
 				if (Environment.IsHauntedHouse)
-					rdm = 9;
+					songIndex = 9;
 			}
 
 			SetPlayedInitialMusic();
 			
-			AudioSource song = s_AllSongs[ rdm ] as AudioSource;
+			AudioSource song = s_AllSongs[ songIndex ] as AudioSource;
 			if( song != null )
 			{
 				// Remove from the playlist, so that it's not played 
 				// again:
-				s_AllSongs.RemoveAt( rdm );
+				s_AllSongs.RemoveAt( songIndex );
 				
 				s_CurrentSong = song;
 				// Stops every music object before the chosen one plays, so only one song sounds.

@@ -13,10 +13,10 @@ public class GirlName
 	public string m_GirlName;
 	public int m_Bitmask;
 	
-	public virtual bool CompareMask(int m)
+	public virtual bool CompareMask(int mask)
 	{
-		// A name matches if it shares any bit with m.
-		return (m_Bitmask & m) > 0;
+		// A name matches if it shares any bit with mask.
+		return (m_Bitmask & mask) > 0;
 	}
 }
 
@@ -83,7 +83,7 @@ public partial class NameSelector : MonoBehaviour
 	/// <summary>
 	/// n is 1-based; 0 or a value beyond the count gives an empty string.
 	/// </summary>
-	public virtual string GetNthNameWithMask(int n, int m)
+	public virtual string GetNthNameWithMask(int n, int mask)
 	{
 		int cur = 0;
 		
@@ -91,7 +91,7 @@ public partial class NameSelector : MonoBehaviour
 		{
 			GirlName gn = (GirlName) m_Names[i];
 			
-			if (gn.CompareMask(m))
+			if (gn.CompareMask(mask))
 			{
 				cur++;
 				if (cur == n)
@@ -102,19 +102,19 @@ public partial class NameSelector : MonoBehaviour
 		return "";
 	}
 
-	public virtual string PickName(int e)
+	public virtual string PickName(int mask)
 	{
 		if (m_Names == null)
 			Initialise();
 		
-		int cc = CountNames(e);
+		int count = CountNames(mask);
 		
-		if (cc == 0)
+		if (count == 0)
 			return "";
 		
-		int nt = Random.Range(0, cc);
+		int index = Random.Range(0, count);
 		
-		return GetNthNameWithMask(nt + 1, e);
+		return GetNthNameWithMask(index + 1, mask);
 	}
 	
 	public virtual void Main()

@@ -12,8 +12,8 @@ public class PlayHavenBadge : MonoBehaviour
 	private string Placement = "more_games";
 	public GUIStyle mGUIStyle;
 	/// <summary>
-	/// Starts at 10 so the first press after startup is ignored; the counter must pass 10 frames
-	/// first.
+	/// Starts at 10, so the first press sends a request at once; after that a request needs more
+	/// than 10 GUI calls since the last one.
 	/// </summary>
 	public int FramesSinceLastInvoked = 10;
 	
@@ -82,7 +82,7 @@ public class PlayHavenBadge : MonoBehaviour
 		if (!s_ShowBadge || !MainScreenController.GetMoreAppsButtonVisible())
 			return;
 		
-		if (!Equals(mResponseData, null))
+		if (mResponseData != null)
 		{
 			string type = null;
 			try
@@ -115,8 +115,8 @@ public class PlayHavenBadge : MonoBehaviour
 						badgeWidth = 35;
 					
 		    		GUI.depth = 1;
-		      		float x;
-		      		float y;
+		      		int x;
+		      		int y;
 		      		if (Build.UseHighResHUD())
 		      		{
 						x = 210;
@@ -127,7 +127,7 @@ public class PlayHavenBadge : MonoBehaviour
 						x = 210;
 						y = 425;
 		      		}
-		      		GUI.Label(new RelRect((int) x, (int) y, (int) badgeWidth, 35).GetRect(), badgeText, mGUIStyle);
+		      		GUI.Label(new RelRect(x, y, (int) badgeWidth, 35).GetRect(), badgeText, mGUIStyle);
 				}
 	    	}
 		}

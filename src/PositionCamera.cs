@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class PositionCamera : object
+public class PositionCamera
 {
 public static void DoPosition ()
 {

@@ -18,35 +18,35 @@ SoundName = SoundName.Trim();
 // Substring throws.
 SoundName = SoundName.Substring(0, SoundName.Length - 1);
 this.m_SoundName = SoundName;
-int num = 0;
+int count = 0;
 while (true) {
-string text = this.m_SoundName;
-// Indices below 10 are zero-padded to two digits: name03 is checked, then name10.
-if (num < 10) {
-text = RuntimeServices.op_Addition(text, "0");
+string name = this.m_SoundName;
+// Indices below 10 are zero-padded to two digits: name00 to name09, then name10.
+if (count < 10) {
+name = name + "0";
 }
-text = RuntimeServices.op_Addition(text, (object)num);
-GameObject gameObject = this.FindGameObject(text);
+name = name + count;
+GameObject gameObject = this.FindGameObject(name);
 // Counting stops at the first missing number, so numbering must start at 00 with no gaps.
 if (gameObject == null) {
 break;
 }
-num++;
+count++;
 }
-this.m_Quantity = num;
+this.m_Quantity = count;
 if (this.m_Quantity == 0) {
-UnityEngine.Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Didn't find any sounds matching ", SoundName), "? Review Config.txt and sound files."));
+UnityEngine.Debug.LogError("Didn't find any sounds matching " + SoundName + "? Review Config.txt and sound files.");
 }
 }
 
 public override string GetSoundName ()
 {
-// The integer Range overload excludes the maximum, so x falls in 0 to m_Quantity-1. With a
-// quantity of 0, x is always 0.
-int x = (int)Mathf.Floor(UnityEngine.Random.Range(0, this.m_Quantity));
-if (x >= 10) {
-return RuntimeServices.op_Addition(this.m_SoundName, (object)x);
+// The integer Range overload excludes the maximum, so index falls in 0 to m_Quantity-1. With a
+// quantity of 0, index is always 0.
+int index = UnityEngine.Random.Range(0, this.m_Quantity);
+if (index >= 10) {
+return this.m_SoundName + index;
 }
-return RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.m_SoundName, "0"), (object)x);
+return this.m_SoundName + "0" + index;
 }
 }

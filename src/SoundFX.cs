@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
-public class SoundFX : object
+public class SoundFX
 {
 public static bool PlayAudioClip (string name)
 {
@@ -14,7 +14,7 @@ public static bool PlayAudioClip (string name, bool loop)
 {
 // Logging each sound happens only in builds with the debug menu.
 if (Build.GetDebugMenuEnabled()) {
-UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Playing sound '", name), "'"));
+UnityEngine.Debug.Log("Playing sound '" + name + "'");
 }
 AudioSource audioSource = SoundFX.FindAudioSource(name);
 if (audioSource != null) {
@@ -26,7 +26,7 @@ audioSource.Play();
 }
 return true;
 } else {
-UnityEngine.Debug.LogError(RuntimeServices.op_Addition("Failed playing sound ", name));
+UnityEngine.Debug.LogError("Failed playing sound " + name);
 return false;
 }
 }
@@ -50,8 +50,7 @@ public static AudioSource FindAudioSource (string name)
 {
 UnityEngine.GameObject gameObject = GameObject.Find(name);
 if (gameObject != null) {
-AudioSource source = gameObject.audio;
-return source;
+return gameObject.audio;
 } else {
 return null;
 }

@@ -94,9 +94,9 @@ public class Spreadsheet : LineProcessor
     /// <summary>
     /// Never returns null. A blank or whitespace-only cell gives the empty string.
     /// </summary>
-    public virtual string ReadStringFromColumn(int c, Array fields)
+    public virtual string ReadStringFromColumn(int column, Array fields)
     {
-        string str = (string)fields[c];
+        string str = (string)fields[column];
 	
         if (str != null && str.Length > 0)
         {
@@ -116,8 +116,8 @@ public class Spreadsheet : LineProcessor
     {
         if (cols[column]!=null)
         {
-            string xxx = (string)cols[column];
-            return xxx.Length > 0;
+            string cell = (string)cols[column];
+            return cell.Length > 0;
         }
         return false;
     }

@@ -25,8 +25,8 @@ class StatsScreenController:UnityEngine.MonoBehaviour
 		UISystem.AddControl(m_Text_Left);
 		UISystem.AddControl(m_Text_Right);
 		
-		((UIControl_TextWithBackground)m_Text_Left).SetText( Stats.GetSummary_Left() );
-		((UIControl_TextWithBackground)m_Text_Right).SetText( Stats.GetSummary_Right() );
+		m_Text_Left.SetText( Stats.GetSummary_Left() );
+		m_Text_Right.SetText( Stats.GetSummary_Right() );
 	}
 	
 	public virtual void Update()

@@ -24,8 +24,6 @@ public partial class StringUtils
 		{
 			throw new Exception("Error parsing vector 2 string '" + s + "'");
 		}
-		// Convert.ToSingle uses the current culture, so decimal comma locales may read "3.5"
-		// differently.
 		return new Vector2( Convert.ToSingle( stuff[ 0 ] ), Convert.ToSingle( stuff[ 1 ] ) );
 	
 	}

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class TouchDetector : object
+public class TouchDetector
 {
 static UnityEngine.Vector3 m_InitialPosition = new UnityEngine.Vector3(0, 0, 0);
 
@@ -37,32 +37,32 @@ m_InitialPosition = new UnityEngine.Vector3(0, 0, 0);
 
 public static void UpdateActive ()
 {
-Vector3 vector3;
-Vector3 vector4;
-int num;
-float num2;
-float num3;
+Vector3 start;
+Vector3 end;
+int swipedPart;
+float distance;
+float speed;
 if (Input.GetMouseButton(0)) {
 if (!m_WasDown) {
 m_InitialPosition = Input.mousePosition;
 m_WasDown = true;
 m_DownTime = 0;
 }
-vector3 = m_InitialPosition;
-vector4 = Input.mousePosition;
-num = GameController.GetCharacter().DoCharacterAlignedLineCollision(vector3, vector4);
-if (num != -1 && m_DownTime > 0) {
+start = m_InitialPosition;
+end = Input.mousePosition;
+swipedPart = GameController.GetCharacter().DoCharacterAlignedLineCollision(start, end);
+if (swipedPart != -1 && m_DownTime > 0) {
 // Distance is measured in tenths of the screen width. A drag across half the screen gives 5.
-num2 = (vector3 - vector4).magnitude / Screen.width * 10;
+distance = (start - end).magnitude / Screen.width * 10;
 // Speed is in those units per second. 5 units over 0.25 s gives 20.
-num3 = num2 / m_DownTime;
+speed = distance / m_DownTime;
 // A swipe needs more than 0.4 screen widths and more than 10 units per second. Adding 1 to
 // m_DownTime then pushes it past the 1-second reset, so one press reports one swipe.
-if (num2 > 4 && num3 > 10) {
-MotorTasks.HitBodyPart = num;
+if (distance > 4 && speed > 10) {
+MotorTasks.HitBodyPart = swipedPart;
 // 0 means right-to-left, 1 means left-to-right, taken from the x order of the start and end
 // points.
-MotorTasks.HitBodyPartDirection = vector3.x >= vector4.x ? 0 : 1;
+MotorTasks.HitBodyPartDirection = start.x >= end.x ? 0 : 1;
 m_DownTime = m_DownTime + 1;
 }
 }
@@ -75,12 +75,12 @@ m_WasDown = false;
 } else {
 m_WasDown = false;
 }
-int num4;
+int touchedPart;
 // Touch is reported separately from swipes, on every frame the button is held.
 if (Input.GetMouseButton(0)) {
-num4 = GameController.GetCharacter().DoRaycast(Input.mousePosition);
-if (num4 != -1) {
-MotorTasks.TouchBodyPart = num4;
+touchedPart = GameController.GetCharacter().DoRaycast(Input.mousePosition);
+if (touchedPart != -1) {
+MotorTasks.TouchBodyPart = touchedPart;
 }
 }
 }

@@ -8,7 +8,7 @@ using Boo.Lang.Runtime;
 /// </summary>
 [Serializable()]
 public
-class UIControl:object
+class UIControl
 {
 	protected Rect m_Dimensions;
 	protected Vector2 m_UVMin;
@@ -178,8 +178,8 @@ class UIControl:object
 
 	public virtual void SetPos(Vector2 pos)
 	{
-		// Width and height are passed back through RelRect, so they are rescaled by it like the
-		// position.
+		// Width and height pass through RelRect unchanged (as whole pixels); only the position is
+		// moved by the centring margin.
 		m_Dimensions = new RelRect((int)pos.x,(int)pos.y,(int)m_Dimensions.width,(int)m_Dimensions.height).GetRect();
 	}
 	
@@ -258,8 +258,8 @@ class UIControl:object
 			{
 				if ( def.has_Align )
 				{
-					Vector2 pft = CalcScreenAlignedPosition( def.Align, GetSize(), def.IPadPos );
-					SetPosIPad( pft );
+					Vector2 iPadPos = CalcScreenAlignedPosition( def.Align, GetSize(), def.IPadPos );
+					SetPosIPad( iPadPos );
 				}			
 				else SetPosIPad( def.IPadPos );
 			}

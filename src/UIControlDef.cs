@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 /// </summary>
 [Serializable()]
 public 
-class Alignment2D:object
+class Alignment2D
 {
 	public static int HCentre = 1;
 		public static int VCentre = 2;
@@ -42,7 +42,7 @@ class Alignment2D:object
 /// </summary>
 [Serializable()]
 public
-class UIControlDef:object
+class UIControlDef
 {
 
 	public bool has_Name;

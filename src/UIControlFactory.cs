@@ -55,11 +55,10 @@ public class UIControlFactory : LineProcessor
 	/// </summary>
 	public virtual UnityEngine.Vector4 ComputeTCV4(string s, UnityEngine.Vector2 size)
 	{
-		UnityEngine.Vector2 vector = StringUtils.ParseVec2(s);
-		UnityEngine.Vector4 result;
-		result = default(UnityEngine.Vector4);
-		result.x = vector.x / m_TexSize.x;
-		result.y = vector.y / m_TexSize.y;
+		UnityEngine.Vector2 pixelPos = StringUtils.ParseVec2(s);
+		UnityEngine.Vector4 result = default(UnityEngine.Vector4);
+		result.x = pixelPos.x / m_TexSize.x;
+		result.y = pixelPos.y / m_TexSize.y;
 		result.z = result.x + size.x / m_TexSize.x;
 		result.w = result.y + size.y / m_TexSize.y;
 		return result;
@@ -71,27 +70,22 @@ public class UIControlFactory : LineProcessor
 	/// </summary>
 	public override bool ProcessFloat(string key, float number)
 	{
-		int num;
+		bool handled;
 		if (m_Entries.length == 0)
 		{
-			UnityEngine.Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Error: we still don't have an element, cannot process '", key), "'"));
-			num = 0;
+			UnityEngine.Debug.LogError("Error: we still don't have an element, cannot process '" + key + "'");
+			handled = false;
 		}
 		else
 		{
-			object obj = m_Entries[checked(m_Entries.length - 1)];
-			if (!(obj is UIControlDef))
-			{
-				obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UIControlDef));
-			}
-			UIControlDef def = (UIControlDef)obj;
+			UIControlDef def = (UIControlDef)m_Entries[m_Entries.length - 1];
 			if (key == "line_length")
 			{
 				// The checked cast throws OverflowException when the float is outside the int
 				// range.
 				def.CharsPerLine = checked((int)number);
 				def.has_CharsPerLine = true;
-				num = 1;
+				handled = true;
 			}
 			else
 			{
@@ -99,7 +93,7 @@ public class UIControlFactory : LineProcessor
 				{
 					def.FontSize = checked((int)number);
 					def.has_FontSize = true;
-					num = 1;
+					handled = true;
 				}
 				else
 				{
@@ -107,16 +101,16 @@ public class UIControlFactory : LineProcessor
 					{
 						def.has_ZOffset = true;
 						def.ZOffset = number;
-						num = 1;
+						handled = true;
 					}
 					else
 					{
-						num = 0;
+						handled = false;
 					}
 				}
 			}
 		}
-		return num != 0;
+		return handled;
 	}
 
 	/// <summary>
@@ -126,13 +120,13 @@ public class UIControlFactory : LineProcessor
 	public override bool ProcessString(string key, string s)
 	{
 		key = key.ToLower();
-		int num;
+		bool handled;
 		// "@tex_size" applies to the whole factory and needs no current definition. Texture
 		// coordinates computed before it use the old size.
 		if (key == "@tex_size")
 		{
 			m_TexSize = StringUtils.ParseVec2(s);
-			num = 1;
+			handled = true;
 		}
 		else
 		{
@@ -140,32 +134,27 @@ public class UIControlFactory : LineProcessor
 			// first one.
 			if (key == "name")
 			{
-				UIControlDef uIControlDef = new UIControlDef();
-				uIControlDef.Name = s;
-				uIControlDef.has_Name = true;
-				m_Entries.Add(uIControlDef);
-				num = 1;
+				UIControlDef def = new UIControlDef();
+				def.Name = s;
+				def.has_Name = true;
+				m_Entries.Add(def);
+				handled = true;
 			}
 			else
 			{
 				if (m_Entries.length == 0)
 				{
-					UnityEngine.Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Error: we still don't have an element, cannot process '", key), "'"));
-					num = 0;
+					UnityEngine.Debug.LogError("Error: we still don't have an element, cannot process '" + key + "'");
+					handled = false;
 				}
 				else
 				{
-					object obj = m_Entries[checked(m_Entries.length - 1)];
-					if (!(obj is UIControlDef))
-					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UIControlDef));
-					}
-					UIControlDef def = (UIControlDef)obj;
+					UIControlDef def = (UIControlDef)m_Entries[m_Entries.length - 1];
 					if (key == "texture")
 					{
 						def.has_TextureName = true;
 						def.TextureName = s.Trim();
-						num = 1;
+						handled = true;
 					}
 					else
 					{
@@ -173,7 +162,7 @@ public class UIControlFactory : LineProcessor
 						{
 							def.Text = s.Trim();
 							def.has_Text = true;
-							num = 1;
+							handled = true;
 						}
 						else
 						{
@@ -181,7 +170,7 @@ public class UIControlFactory : LineProcessor
 							{
 								def.FontName = s;
 								def.has_FontName = true;
-								num = 1;
+								handled = true;
 							}
 							else
 							{
@@ -189,7 +178,7 @@ public class UIControlFactory : LineProcessor
 								{
 									def.Type = s;
 									def.has_Type = true;
-									num = 1;
+									handled = true;
 								}
 								else
 								{
@@ -197,7 +186,7 @@ public class UIControlFactory : LineProcessor
 									{
 										def.Size = StringUtils.ParseVec2(s);
 										def.has_Size = true;
-										num = 1;
+										handled = true;
 									}
 									else
 									{
@@ -205,7 +194,7 @@ public class UIControlFactory : LineProcessor
 										{
 											def.PreferredPos = StringUtils.ParseVec2(s);
 											def.has_PreferredPos = true;
-											num = 1;
+											handled = true;
 										}
 										else
 										{
@@ -213,7 +202,7 @@ public class UIControlFactory : LineProcessor
 											{
 												def.IPadPos = StringUtils.ParseVec2(s);
 												def.has_IPadPos = true;
-												num = 1;
+												handled = true;
 											}
 											else
 											{
@@ -221,7 +210,7 @@ public class UIControlFactory : LineProcessor
 												{
 													def.UVDisplacement = StringUtils.ParseVec2(s);
 													def.has_UVDisplacement = true;
-													num = 1;
+													handled = true;
 												}
 												else
 												{
@@ -229,7 +218,7 @@ public class UIControlFactory : LineProcessor
 													{
 														def.Colour = StringUtils.ParseVec4(s);
 														def.has_Colour = true;
-														num = 1;
+														handled = true;
 													}
 													else
 													{
@@ -241,7 +230,7 @@ public class UIControlFactory : LineProcessor
 															// the region collapses to a point.
 															def.UVs_Down = ComputeTCV4(s, def.Size);
 															def.has_UVs_Down = true;
-															num = 1;
+															handled = true;
 														}
 														else
 														{
@@ -249,7 +238,7 @@ public class UIControlFactory : LineProcessor
 															{
 																def.UVs_Normal = ComputeTCV4(s, def.Size);
 																def.has_UVs_Normal = true;
-																num = 1;
+																handled = true;
 															}
 															else
 															{
@@ -257,7 +246,7 @@ public class UIControlFactory : LineProcessor
 																{
 																	def.UVs_Ghost = ComputeTCV4(s, def.Size);
 																	def.has_UVs_Ghost = true;
-																	num = 1;
+																	handled = true;
 																}
 																else
 																{
@@ -274,7 +263,7 @@ public class UIControlFactory : LineProcessor
 																			def.UseDoubleText = 0;
 																		}
 																		def.has_DoubleText = true;
-																		num = 1;
+																		handled = true;
 																	}
 																	else
 																	{
@@ -287,12 +276,12 @@ public class UIControlFactory : LineProcessor
 																			if (def.TextAlign != Alignment2D.Invalid)
 																			{
 																				def.has_TextAlign = true;
-																				num = 1;
+																				handled = true;
 																			}
 																			else
 																			{
 																				UnityEngine.Debug.Log("Invalid alignment string");
-																				num = 0;
+																				handled = false;
 																			}
 																		}
 																		else
@@ -303,17 +292,17 @@ public class UIControlFactory : LineProcessor
 																				if (def.Align != Alignment2D.Invalid)
 																				{
 																					def.has_Align = true;
-																					num = 1;
+																					handled = true;
 																				}
 																				else
 																				{
 																					UnityEngine.Debug.Log("Invalid alignment string");
-																					num = 0;
+																					handled = false;
 																				}
 																			}
 																			else
 																			{
-																				num = 0;
+																				handled = false;
 																			}
 																		}
 																	}
@@ -332,7 +321,7 @@ public class UIControlFactory : LineProcessor
 				}
 			}
 		}
-		return num != 0;
+		return handled;
 	}
 
 	/// <summary>
@@ -341,26 +330,18 @@ public class UIControlFactory : LineProcessor
 	/// </summary>
 	public virtual UIControlDef FindDefByName(string Name)
 	{
-		int num = m_Entries.length;
+		int count = m_Entries.length;
 		int i = 0;
-		UIControlDef result;
-		while (i < num)
+		while (i < count)
 		{
-			object obj = m_Entries[i];
-			if (!(obj is UIControlDef))
+			UIControlDef def = (UIControlDef)m_Entries[i];
+			if (def.Name == Name)
 			{
-				obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UIControlDef));
+				return def;
 			}
-			UIControlDef uIControlDef = (UIControlDef)obj;
-			if (uIControlDef.Name == Name)
-			{
-				result = uIControlDef;
-				return result;
-			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
-		result = null;
-		return result;
+		return null;
 	}
 
 	/// <summary>
@@ -370,23 +351,23 @@ public class UIControlFactory : LineProcessor
 	public virtual UIControl CreateControl(string Name)
 	{
 		UIControl result;
-		UIControlDef uIControlDef = null;
+		UIControlDef def = null;
 		if (Build.UseHighResHUD())
 		{
-			uIControlDef = FindDefByName(Boo.Lang.Runtime.RuntimeServices.op_Addition(Name, "_ipad"));
+			def = FindDefByName(Name + "_ipad");
 		}
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(uIControlDef, null))
+		if (def == null)
 		{
-			uIControlDef = FindDefByName(Name);
+			def = FindDefByName(Name);
 		}
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(uIControlDef, null))
+		if (def == null)
 		{
-			UnityEngine.Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Error: Could not create hud element '", Name), "' because it's definition has not been found."));
+			UnityEngine.Debug.LogError("Error: Could not create hud element '" + Name + "' because it's definition has not been found.");
 			result = null;
 		}
 		else
 		{
-			result = CreateControlFromDef(uIControlDef);
+			result = CreateControlFromDef(def);
 		}
 		return result;
 	}
@@ -399,45 +380,45 @@ public class UIControlFactory : LineProcessor
 	/// </summary>
 	private UIControl CreateControlFromDef(UIControlDef def)
 	{
-		UIControl uIControl = null;
+		UIControl control = null;
 		if (def.Type == "Button")
 		{
-			uIControl = new UIControl_Button();
+			control = new UIControl_Button();
 		}
 		if (def.Type == "TextButton")
 		{
-			uIControl = new UIControl_TextButton();
+			control = new UIControl_TextButton();
 		}
 		if (def.Type == "TextureRegion")
 		{
-			uIControl = new UIControl_TextureRegion();
+			control = new UIControl_TextureRegion();
 		}
 		if (def.Type == "TextWithBackground")
 		{
-			uIControl = new UIControl_TextWithBackground();
+			control = new UIControl_TextWithBackground();
 		}
 		if (def.Type == "Text")
 		{
-			uIControl = new UIControl_Text();
+			control = new UIControl_Text();
 		}
 		if (def.Type == "Sprite")
 		{
-			uIControl = new UIControl_Sprite();
+			control = new UIControl_Sprite();
 		}
 		// Returns null when the type is neither a known class nor a known definition name.
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(uIControl, null))
+		if (control == null)
 		{
-			UIControlDef uIControlDef = FindDefByName(def.Type);
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(uIControlDef, null))
+			UIControlDef baseDef = FindDefByName(def.Type);
+			if (baseDef != null)
 			{
-				uIControl = CreateControlFromDef(uIControlDef);
+				control = CreateControlFromDef(baseDef);
 			}
 		}
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(uIControl, null))
+		if (control != null)
 		{
-			uIControl.Setup(def);
+			control.Setup(def);
 		}
-		return uIControl;
+		return control;
 	}
 
 	public virtual void Main()

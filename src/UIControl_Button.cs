@@ -45,10 +45,9 @@ public class UIControl_Button : UIControl
 
 	public virtual void SetUpUVs(UnityEngine.Vector2 min, UnityEngine.Vector2 max)
 	{
-		UIControl_Button self = this;
 		m_TCUpMin = min;
 		m_TCUpMax = max;
-		self.SetUpTCs();
+		SetUpTCs();
 	}
 
 	public virtual void SetDownUVs(UnityEngine.Vector2 min, UnityEngine.Vector2 max)
@@ -67,12 +66,7 @@ public class UIControl_Button : UIControl
 
 	public virtual bool Clicked()
 	{
-		bool result = m_Visible;
-		if (result)
-		{
-			result = m_WasPressed;
-		}
-		return result;
+		return m_Visible && m_WasPressed;
 	}
 
 	/// <summary>
@@ -80,17 +74,17 @@ public class UIControl_Button : UIControl
 	/// </summary>
 	public virtual bool ClickedOnce()
 	{
-		int num;
+		bool clicked;
 		if (Clicked() && !m_ClickedOnce)
 		{
 			m_ClickedOnce = true;
-			num = 1;
+			clicked = true;
 		}
 		else
 		{
-			num = 0;
+			clicked = false;
 		}
-		return num != 0;
+		return clicked;
 	}
 
 	public virtual bool IsDown()
@@ -115,17 +109,16 @@ public class UIControl_Button : UIControl
 
 	private bool IsMouseOver()
 	{
-		UnityEngine.Vector2 vector = UnityEngine.Input.mousePosition;
+		UnityEngine.Vector2 mouse = UnityEngine.Input.mousePosition;
 		// Mouse positions are bottom-up but control rectangles are top-down, so y is flipped
 		// first. The edges are inclusive.
-		vector.y = UnityEngine.Screen.height - vector.y;
+		mouse.y = UnityEngine.Screen.height - mouse.y;
 		UnityEngine.Rect rect = Build.UIRescaleRect(m_Dimensions);
-		return !(rect.x > vector.x) && !(rect.y > vector.y) && !(rect.x + rect.width < vector.x) && !(rect.y + rect.height < vector.y);
+		return !(rect.x > mouse.x) && !(rect.y > mouse.y) && !(rect.x + rect.width < mouse.x) && !(rect.y + rect.height < mouse.y);
 	}
 
 	public override void Update()
 	{
-		UIControl_Button self = this;
 		base.Update();
 		// Click flags last for a single frame only. Update sets them again on release.
 		m_WasPressed = false;
@@ -136,19 +129,19 @@ public class UIControl_Button : UIControl
 			// input is checked.
 			if (m_Ghosted)
 			{
-				self.SetUpTCs();
+				SetUpTCs();
 				m_IsDown = false;
 				m_WasPressed = false;
 				m_Ghosted = false;
 			}
-			if (self.IsMouseOver())
+			if (IsMouseOver())
 			{
 				if (UnityEngine.Input.GetMouseButton(0) || UnityEngine.Input.GetMouseButton(1))
 				{
 					if (!m_IsDown && (UnityEngine.Input.GetMouseButtonDown(0) || UnityEngine.Input.GetMouseButtonDown(1)))
 					{
 						m_IsDown = true;
-						self.SetDownTCs();
+						SetDownTCs();
 					}
 					// Set every frame the button is held over, so other code can tell the HUD
 					// swallowed the press. UISystem.Update clears it at the start of each frame.
@@ -158,7 +151,7 @@ public class UIControl_Button : UIControl
 				{
 					if (m_IsDown)
 					{
-						self.SetUpTCs();
+						SetUpTCs();
 						m_IsDown = false;
 						m_WasPressed = true;
 					}
@@ -169,7 +162,7 @@ public class UIControl_Button : UIControl
 				if (m_IsDown)
 				{
 					// Dragging off the control while held cancels the click.
-					self.SetUpTCs();
+					SetUpTCs();
 					m_IsDown = false;
 					m_WasPressed = false;
 				}
@@ -179,7 +172,7 @@ public class UIControl_Button : UIControl
 		{
 			if (!m_Ghosted)
 			{
-				self.SetGhostedTCs();
+				SetGhostedTCs();
 				m_IsDown = false;
 				m_WasPressed = false;
 				m_Ghosted = true;

@@ -21,15 +21,15 @@ public class UIControl_Sprite : UIControl
 	/// </summary>
 	public virtual void SetFrame(int number)
 	{
-		UnityEngine.Vector2 vector = m_UVMinOrig;
-		UnityEngine.Vector2 vector2 = m_UVMaxOrig;
-		float num = 1f / UIControlFactory.Instance().TexSize().y;
-		float num2 = 1f / UIControlFactory.Instance().TexSize().x;
-		vector.y += m_UVOffset.y * num * number;
-		vector.x += m_UVOffset.x * num2 * number;
-		vector2.y += m_UVOffset.y * num * number;
-		vector2.x += m_UVOffset.x * num2 * number;
-		SetUVs(vector, vector2);
+		UnityEngine.Vector2 uvMin = m_UVMinOrig;
+		UnityEngine.Vector2 uvMax = m_UVMaxOrig;
+		float invTexHeight = 1f / UIControlFactory.Instance().TexSize().y;
+		float invTexWidth = 1f / UIControlFactory.Instance().TexSize().x;
+		uvMin.y += m_UVOffset.y * invTexHeight * number;
+		uvMin.x += m_UVOffset.x * invTexWidth * number;
+		uvMax.y += m_UVOffset.y * invTexHeight * number;
+		uvMax.x += m_UVOffset.x * invTexWidth * number;
+		SetUVs(uvMin, uvMax);
 		NotifyChanged();
 	}
 

@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-public class UITasks : object
+public class UITasks
 {
 public static bool ShowGirlSelect;
 

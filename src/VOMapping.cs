@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
-public class VOMapping : object
+public class VOMapping
 {
 protected string m_AnimName;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public partial class VOPlayer : object
+public partial class VOPlayer
 {
 public static UnityScript.Lang.Array m_VOMappings = new UnityScript.Lang.Array();
 
