@@ -242,8 +242,8 @@ public class ActivitySheet : Spreadsheet
     public override bool AddLine(Array fields)
     {
         // Column 7 is the title. A row without it is skipped entirely.
-        string c7 = (string) fields[7];
-        if (c7!=null)
+        string title = (string) fields[7];
+        if (title!=null)
         {
             ActivityDef d = new ActivityDef();
             // Index is the count of rows kept so far, so it is only unique and stable while rows
@@ -252,7 +252,7 @@ public class ActivitySheet : Spreadsheet
             d.TypeMask = ReadMaskFromColumns(1, 2, fields);
             d.Level = ReadIntFromColumn(3, fields);
             d.MoodMask = ReadMaskFromColumns(4, 6, fields);
-            d.Title = c7;
+            d.Title = title;
             d.RenewTurns = ReadIntFromColumn(8, fields);
             d.Points = ReadIntArrayFromColumns(9, 18, fields);
             d.DialoguePoints = ReadIntArrayFromColumns(19, 23, fields);

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
@@ -24,7 +23,6 @@ public class AdManager {
 		int length = m_AllAdverts.length;
 		for (int i=0; i < length; i++) {
 			Advert check = (Advert)m_AllAdverts[i];
-			// Strings are compared by value here, as string equality in C#.
 			if (check.GetAdPoint() == adpoint) {
 				return check;
 			}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -138,8 +137,8 @@ public partial class Advert {
 	/// <summary>
 	/// Called with the finished image download; marks the ad DONE and ready.
 	/// </summary>
-	private void AdvertDownloaded (Texture2D s) {
-		m_AdvertData.m_DownloadedTexture = s;
+	private void AdvertDownloaded (Texture2D texture) {
+		m_AdvertData.m_DownloadedTexture = texture;
 		m_State = ADS.DONE;
 		m_WWW = null;
 		Debug.Log ("Ad downloaded successfully! ==> " + m_AdvertData.ToString());

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public 
@@ -26,9 +25,9 @@ class BackGroundImage:UnityEngine.MonoBehaviour
 	{
 		if ( m_Texture == null )
 		{
-			string n = SolveTextureName();
-			if (Build.UseHighResHUD()) m_Texture = (Texture2D)Resources.Load( n+"_ipad" );
-			if (m_Texture == null) m_Texture = (Texture2D)Resources.Load( n );
+			string textureName = SolveTextureName();
+			if (Build.UseHighResHUD()) m_Texture = (Texture2D)Resources.Load( textureName+"_ipad" );
+			if (m_Texture == null) m_Texture = (Texture2D)Resources.Load( textureName );
 		}
 	}
 	

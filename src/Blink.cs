@@ -79,7 +79,7 @@ public class MotorFunction_Blink : MotorFunction
         RegisterMode(new MFModeBlink_Inactive(),LogicModeID.Inactive);
         RegisterMode(new MFModeBlink_Active(),LogicModeID.Active);
         SetLogicMode(LogicModeID.Inactive);
-        // Returns false like the other functions; it does not report a failed start.
+        // Unlike the other motor functions this returns false; MotorSystem ignores the result.
         return false;
     }
     

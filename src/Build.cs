@@ -51,14 +51,12 @@ public class Build
 
 	public static string PlayHavenToken()
 	{
-		string token = Config.GetString("playhaven_token_" + GameNameString());
-		return token;
+		return Config.GetString("playhaven_token_" + GameNameString());
 	}
 
 	public static string PlayHavenSecret()
 	{
-		string secret = Config.GetString("playhaven_secret_" + GameNameString());
-		return secret;
+		return Config.GetString("playhaven_secret_" + GameNameString());
 	}
 
 	/* Debug menu */
@@ -164,8 +162,7 @@ public class Build
 	{
 		Vector2 res = GetBaseHUDResolution();
 		// On-screen pixels per HUD pixel, e.g. 640x960 over 320x480 gives (2, 2).
-		Vector2 scale = new Vector2(Screen.width / res.x, Screen.height / res.y);
-		return scale;
+		return new Vector2(Screen.width / res.x, Screen.height / res.y);
 	}
 
 	public static Font LoadBestFont(string name, int size)
@@ -174,15 +171,15 @@ public class Build
 		// The scaled size is clamped to 14..28, and a font resource must exist for the exact
 		// resulting size.
 		if (ShouldRescaleUI())
-			size = (int)((float)size * (float)GetUIScaleFactor().x);
+			size = (int)(size * GetUIScaleFactor().x);
 
 		if (size < 14)
 			size = 14;
 		if (size > 28)
 			size = 28;
 
-		string sz = "shared/fonts/" + name + "_" + size;
-		ret = (Font)Resources.Load(sz, typeof(Font));
+		string path = "shared/fonts/" + name + "_" + size;
+		ret = (Font)Resources.Load(path, typeof(Font));
 		if(ret == null)
 		{
 			Debug.LogError("Error loading font: " + name);
@@ -209,14 +206,14 @@ public class Build
 		Rect ret = r;
 		if (ShouldRescaleUI())
 		{
-			Vector2 xScale = GetUIScaleFactor();
+			Vector2 scale = GetUIScaleFactor();
 			Vector2 res = GetBaseHUDResolution();
 			// Undoes the offset of centring the base resolution on the screen, then scales to
 			// screen pixels.
-			ret.x = (r.x - ((float)(Screen.width - res.x) / 2.0f)) * xScale.x;
-			ret.y = (r.y - ((float)(Screen.height - res.y) / 2.0f)) * xScale.y;
-			ret.width = r.width * xScale.x;
-			ret.height = r.height * xScale.y;
+			ret.x = (r.x - ((Screen.width - res.x) / 2.0f)) * scale.x;
+			ret.y = (r.y - ((Screen.height - res.y) / 2.0f)) * scale.y;
+			ret.width = r.width * scale.x;
+			ret.height = r.height * scale.y;
 		}
 
 		return ret;
@@ -227,10 +224,10 @@ public class Build
 		Vector2 ret = p;
 		if (ShouldRescaleUI())
 		{
-			Vector2 xScale = GetUIScaleFactor();
+			Vector2 scale = GetUIScaleFactor();
 			Vector2 res = GetBaseHUDResolution();
-			ret.x = (ret.x - ((float)(Screen.width - res.x) / 2.0f)) * xScale.x;
-			ret.y = (ret.y - ((float)(Screen.height - res.y) / 2.0f)) * xScale.y;
+			ret.x = (ret.x - ((Screen.width - res.x) / 2.0f)) * scale.x;
+			ret.y = (ret.y - ((Screen.height - res.y) / 2.0f)) * scale.y;
 		}
 
 		return ret;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -35,24 +34,19 @@ return null;
 public static UnityEngine.Color GenerateRandomColour (string type, int idx)
 {
 CharacterColourSelector.CheckInitialised();
-UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
-if (array == null) {
+UnityScript.Lang.Array groups = CharacterColourSelector.GetArrayFromTypeString(type);
+if (groups == null) {
 UnityEngine.Debug.Log("Unable to retrieve colour array");
 return new UnityEngine.Color(0, 0, 0, 0);
 }
 // An index that is out of range picks a random group instead, any group alike.
-if (idx > array.length - 1) {
-idx = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array.length));
+if (idx > groups.length - 1) {
+idx = UnityEngine.Random.Range(0, groups.length);
 }
-object inner = array[idx];
-if (!(inner is UnityScript.Lang.Array)) {
-inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
-}
-UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
+UnityScript.Lang.Array group = (UnityScript.Lang.Array)groups[idx];
 // Any colour of the group, the last one too; a group of one always gives index 0.
-int num = (int)Mathf.RoundToInt(UnityEngine.Random.Range(0, array2.length));
-UnityEngine.Color color = (UnityEngine.Color)array2[num];
-return color;
+int colourIndex = UnityEngine.Random.Range(0, group.length);
+return (UnityEngine.Color)group[colourIndex];
 }
 
 /// <summary>
@@ -62,47 +56,38 @@ return color;
 public static int CountColours (string type)
 {
 CharacterColourSelector.CheckInitialised();
-UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
-if (array == null) {
+UnityScript.Lang.Array groups = CharacterColourSelector.GetArrayFromTypeString(type);
+if (groups == null) {
 UnityEngine.Debug.Log("Unable to retrieve colour array");
 return 0;
 }
-int num = 0;
-for (int i = 0; i < array.length; i++) {
-object inner = array[i];
-if (!(inner is UnityScript.Lang.Array)) {
-inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+int total = 0;
+for (int i = 0; i < groups.length; i++) {
+UnityScript.Lang.Array group = (UnityScript.Lang.Array)groups[i];
+total += group.length;
 }
-UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
-num += array2.length;
-}
-return num;
+return total;
 }
 
 /// <summary>
-/// Index is flat across groups. With groups of 3 and 2, index 4 is the second colour of group 1.
+/// The index is flat across groups. With groups of 3 and 2, index 4 is the second colour of group 1.
 /// </summary>
-public static UnityEngine.Color GetColourByIndex (string type, int Index)
+public static UnityEngine.Color GetColourByIndex (string type, int index)
 {
 CharacterColourSelector.CheckInitialised();
-UnityScript.Lang.Array array = CharacterColourSelector.GetArrayFromTypeString(type);
-if (array == null) {
+UnityScript.Lang.Array groups = CharacterColourSelector.GetArrayFromTypeString(type);
+if (groups == null) {
 UnityEngine.Debug.Log("Unable to retrieve colour array");
 return new UnityEngine.Color(0, 0, 0, 0);
 }
-int num = 0;
-for (int i = 0; i < array.length; i++) {
-object inner = array[i];
-if (!(inner is UnityScript.Lang.Array)) {
-inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
+int flatIndex = 0;
+for (int i = 0; i < groups.length; i++) {
+UnityScript.Lang.Array group = (UnityScript.Lang.Array)groups[i];
+for (int j = 0; j < group.length; j++) {
+if (flatIndex == index) {
+return (UnityEngine.Color)group[j];
 }
-UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
-for (int j = 0; j < array2.length; j++) {
-if (num == Index) {
-UnityEngine.Color color = (UnityEngine.Color)array2[j];
-return color;
-}
-num++;
+flatIndex++;
 }
 }
 // An index beyond the total returns transparent black, the same as an unknown type.
@@ -111,35 +96,31 @@ return new UnityEngine.Color(0, 0, 0, 0);
 
 static UnityScript.Lang.Array InitColorArrayFromConfigVariables (string VariableName)
 {
-UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-int num = 0;
+UnityScript.Lang.Array groups = new UnityScript.Lang.Array();
+int groupIndex = 0;
 while (true) {
 // A group exists only if its entry _N_0 is set, so groups end at the first N with no first colour.
-string text = Config.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(VariableName, "_"), (object)num), "_0"));
-if (text == null || text.Length == 0) {
+string value = Config.GetString(VariableName + "_" + groupIndex + "_0");
+if (value == null || value.Length == 0) {
 break;
 }
-array.Add(new UnityScript.Lang.Array());
-object inner = array[array.length - 1];
-if (!(inner is UnityScript.Lang.Array)) {
-inner = RuntimeServices.Coerce(inner, typeof(UnityScript.Lang.Array));
-}
-UnityScript.Lang.Array array2 = (UnityScript.Lang.Array)inner;
-int num2 = 0;
+groups.Add(new UnityScript.Lang.Array());
+UnityScript.Lang.Array group = (UnityScript.Lang.Array)groups[groups.length - 1];
+int colourIndex = 0;
 while (true) {
-text = Config.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(VariableName, "_"), (object)num), "_"), (object)num2));
-if (text == null || text.Length == 0) {
+value = Config.GetString(VariableName + "_" + groupIndex + "_" + colourIndex);
+if (value == null || value.Length == 0) {
 break;
 }
-Vector3 vec = StringUtils.ParseVec3(text);
+Vector3 vec = StringUtils.ParseVec3(value);
 // Config holds 0–255 components, which are scaled to Unity's 0–1 range. Alpha defaults to 1.
 UnityEngine.Color color = new UnityEngine.Color(vec.x / 255, vec.y / 255, vec.z / 255);
-array2.Add(color);
-num2++;
+group.Add(color);
+colourIndex++;
 }
-num++;
+groupIndex++;
 }
-return array;
+return groups;
 }
 
 static void CheckInitialised ()

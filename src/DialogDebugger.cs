@@ -23,9 +23,6 @@ public class DialogDebugger : MonoBehaviour {
 		logic.Initialise();
 	}
 	
-	static DialogDebugger() {
-	}
-	
 	public static Character GetCharacter() {
 		return s_Character;
 	}
@@ -66,8 +63,8 @@ public class DialogDebugger : MonoBehaviour {
 	}
 	
 	public virtual bool BtnClicked(string Name) {
-		UIControl_Button ob = (UIControl_Button)UISystem.GetControlByName("DialogDebugger_" + Name);
-		return ((ob != null) && (ob.Clicked()));
+		UIControl_Button button = (UIControl_Button)UISystem.GetControlByName("DialogDebugger_" + Name);
+		return ((button != null) && (button.Clicked()));
 	}
 
 	public virtual void Update() {

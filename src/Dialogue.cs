@@ -123,16 +123,16 @@ public class DialogueSheet : Spreadsheet
     {
         if (TypeMask==0)
             Debug.LogError("TypeMask is null");
-        int num = CountEntriesWithParameters(MoodMask, TypeMask, Level, IgnoreRenewTurns);
-        if (num==0)
+        int count = CountEntriesWithParameters(MoodMask, TypeMask, Level, IgnoreRenewTurns);
+        if (count==0)
         {
             Debug.LogError("Could not find dialogue entries for the current girl state. MoodMask=" + 
                            MoodMask + "  Level=" + Level + " TypeMask=" + TypeMask);
             return null;
         }
         else {
-            // For example, with num 4 the pick is 1 to 4, and 3 is the third matching entry.
-            return GetNthEntryWithParameters(Random.Range(0, num) + 1,
+            // For example, with count 4 the pick is 1 to 4, and 3 is the third matching entry.
+            return GetNthEntryWithParameters(Random.Range(0, count) + 1,
                                              MoodMask, TypeMask, Level, IgnoreRenewTurns);
         }
     }
@@ -158,7 +158,7 @@ public class DialogueSheet : Spreadsheet
     public virtual int CountEntriesWithParameters(int MoodMask, int TypeMask,
                                                    int Level, bool IgnoreRenewTurns)
     {
-        int num = 0;
+        int count = 0;
         int l = m_Entries.length;
         DialogueEntry d = null;
         for (int i = 0; i<l; i++)
@@ -172,9 +172,9 @@ public class DialogueSheet : Spreadsheet
                     // Either StartLevel or EndLevel is zero (they are optional)
                     if (d.StartLevel==0 || Level>=d.StartLevel)
                         if (d.EndLevel==0 || Level<=d.EndLevel)
-                            num++;
+                            count++;
         }
-        return num;
+        return count;
     }
 	
     /// <summary>
@@ -183,7 +183,7 @@ public class DialogueSheet : Spreadsheet
     /// </summary>
     public virtual DialogueEntry GetNthEntryWithParameters(int entry, int MoodMask, int TypeMask,
                                                             int Level, bool IgnoreRenewTurns) {
-        int num = 0;
+        int matches = 0;
         int l = m_Entries.length;
         DialogueEntry d = null;
         for (int i = 0; i<l; i++) {
@@ -196,8 +196,8 @@ public class DialogueSheet : Spreadsheet
                     // Either StartLevel or EndLevel is zero (they are optional)
                     if (d.StartLevel==0 || Level>=d.StartLevel) {
                         if (d.EndLevel==0 || Level<=d.EndLevel) {
-                            num++;
-                            if (num==entry)
+                            matches++;
+                            if (matches==entry)
                                 return d;
                         }
                     }

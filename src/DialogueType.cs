@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -52,13 +51,13 @@ public class DialogueType
 		{
 			return Index_Alpha;
 		}
-		return (Mask_Average & mask) != 0 ? Index_Average : Index_Average;
+		return Index_Average;
 	}
 	
 	public static string MaskToString(int mask)
 	{
 		// Looks up a config key such as "Type_3" for Diva.
-		return Config.GetString(RuntimeServices.op_Addition("Type_", TypeMaskToIndex(mask)));
+		return Config.GetString("Type_" + TypeMaskToIndex(mask));
 	}
 	
 	public static string CurrentCharactersTypeAsString()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Environment
@@ -28,7 +27,7 @@ m_Environment = null;
 if (m_Environment != null) {
 return true;
 } else {
-UnityEngine.Debug.LogError(RuntimeServices.op_Addition("Error loading environment ", FileName));
+UnityEngine.Debug.LogError("Error loading environment " + FileName);
 return false;
 }
 }
@@ -39,7 +38,7 @@ return false;
 /// </summary>
 static bool LoadEnvironmentByDialogType ()
 {
-int num = GirlAttributes.GetDialogueTypeMask();
+int typeMask = GirlAttributes.GetDialogueTypeMask();
 string FileName = null;
 IsHauntedHouse = false;
 if (UseHauntedHouse) {
@@ -48,15 +47,15 @@ IsHauntedHouse = true;
 UseHauntedHouse = false;
 } else if (Cheats.IsCheatEnabled("MyLilSecret")) {
 FileName = Config.GetString("room_average");
-} else if ((num & DialogueType.Mask_Alpha) != 0) {
+} else if ((typeMask & DialogueType.Mask_Alpha) != 0) {
 FileName = Config.GetString("room_alpha");
-} else if ((num & DialogueType.Mask_Diva) != 0) {
+} else if ((typeMask & DialogueType.Mask_Diva) != 0) {
 FileName = Config.GetString("room_diva");
-} else if ((num & DialogueType.Mask_Ghetto) != 0) {
+} else if ((typeMask & DialogueType.Mask_Ghetto) != 0) {
 FileName = Config.GetString("room_ghetto");
-} else if ((num & DialogueType.Mask_Hippie) != 0) {
+} else if ((typeMask & DialogueType.Mask_Hippie) != 0) {
 FileName = Config.GetString("room_hippie");
-} else if ((num & DialogueType.Mask_PrudeGeek) != 0) {
+} else if ((typeMask & DialogueType.Mask_PrudeGeek) != 0) {
 FileName = Config.GetString("room_prude");
 } else {
 FileName = Config.GetString("room_average");
@@ -80,8 +79,7 @@ public static void Initialise ()
 {
 // With environments disabled nothing was loaded, so there is no room to scale.
 if (LoadEnvironmentByDialogType() && m_Environment != null) {
-UnityEngine.Vector3 vector3 = new UnityEngine.Vector3(10, 10, 10);
-m_Environment.transform.localScale = vector3;
+m_Environment.transform.localScale = new UnityEngine.Vector3(10, 10, 10);
 }
 }
 

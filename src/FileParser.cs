@@ -42,8 +42,6 @@ public partial class FileParser : MonoBehaviour
 
 	public virtual void ParseFile(TextAsset file)
 	{
-		float start = Time.realtimeSinceStartup;
-		
 		string text = file.text;
 		string filename = file.name;
 

@@ -61,14 +61,14 @@ public class FreeCamera
 	private static void UpdateMovement_Distance()
 	{
 		Vector2 touch = DeltaTouch ();
-		Vector3 nottouched = TargetPosition();
-		Vector3 touched = m_Camera.transform.position;
-		Vector3 dirtotouched = nottouched - touched;
-		dirtotouched.Normalize();
-		dirtotouched *= touch.y * s_MetersPerPixel;
+		Vector3 target = TargetPosition();
+		Vector3 cameraPos = m_Camera.transform.position;
+		Vector3 toTarget = target - cameraPos;
+		toTarget.Normalize();
+		toTarget *= touch.y * s_MetersPerPixel;
 		// Movement is kept horizontal so that dollying does not change the camera height.
-		dirtotouched.y = 0;
-		m_Camera.transform.position = touched + dirtotouched;
+		toTarget.y = 0;
+		m_Camera.transform.position = cameraPos + toTarget;
 	}
 	
 	private static void UpdateMovement()
@@ -193,10 +193,10 @@ public class FreeCamera
 				Vector2 prevTouchesDist = (s_PrevTouch0 - s_PrevTouch1);
 				
 				// Calculates the distance change
-	           float deltaPercentage = newTouchesDist.magnitude - prevTouchesDist.magnitude;
+	           float distanceChange = newTouchesDist.magnitude - prevTouchesDist.magnitude;
 				
 				// Chanes the distance of the camera
-				m_Camera.transform.position += m_Camera.transform.localRotation * (new Vector3(0, 0, deltaPercentage * s_MetersPerPixel));
+				m_Camera.transform.position += m_Camera.transform.localRotation * (new Vector3(0, 0, distanceChange * s_MetersPerPixel));
 				
 				// calculate the angle between the last 2 touches,
 				// and the new 2 touches

@@ -27,8 +27,6 @@ public class GameController : MonoBehaviour {
 		m_PageManager = new UIPageManager();
 	}
 	
-	static GameController() {}
-	
 	public static Character GetCharacter() {
 		return s_Character;
 	}

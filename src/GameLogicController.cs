@@ -11,8 +11,6 @@ public class GameLogicController : LogicController {
 		
 	}
 	
-	static GameLogicController() {}
-	
 	/// <summary>
 	/// Every mode must be registered before SetLogicMode can select it; the game always begins in
 	/// Editor mode.

@@ -55,30 +55,30 @@ public class GameMode_ActivityFeedback : GameLogicMode {
 			MotorTasks.ScoreChange = scoreChange;
 			MotorTasks.DoReact     = true;
 		
-			String ar = null;
+			String reactionText = null;
 		
 			// A score change of zero counts as positive.
 			if (scoreChange >= 0) {
 				MotorTasks.ReactAnimation = activity.AnimPositive;
-				ar = StringProcessor.ProcessString(activity.PositiveText);
+				reactionText = StringProcessor.ProcessString(activity.PositiveText);
 				
 				if (activity.AnimPositive_DoSpeech) {
-					MotorTasks.Speak = ar;
+					MotorTasks.Speak = reactionText;
 					MotorTasks.LastGirlStatement = null;
 				} else {
-					UITasks.TalkBubble = ar;
+					UITasks.TalkBubble = reactionText;
 				}
 			}
 				
 			if (scoreChange < 0) {
 				MotorTasks.ReactAnimation = activity.AnimNegative;
-				ar = StringProcessor.ProcessString(activity.NegativeText);
+				reactionText = StringProcessor.ProcessString(activity.NegativeText);
 				
 				if (activity.AnimNegative_DoSpeech) {
-					MotorTasks.Speak = ar;
+					MotorTasks.Speak = reactionText;
 					MotorTasks.LastGirlStatement = null;
 				} else {
-					UITasks.TalkBubble = ar;
+					UITasks.TalkBubble = reactionText;
 				}
 			}
 			

@@ -24,7 +24,7 @@ public class GameMode_PlayerEmote : GameLogicMode
 	{
 		if (UITasks.SelectedEmote >= 0)
 		{
-			if (!RuntimeServices.EqualityOperator(MotorTasks.LastGirlStatement, null) && !RuntimeServices.EqualityOperator(MotorTasks.LastGirlStatement.EmoteFeedbacks, null))
+			if (MotorTasks.LastGirlStatement != null && MotorTasks.LastGirlStatement.EmoteFeedbacks != null)
 			{
 				// The selected emote index must be within EmoteFeedbacks, or the lookup fails.
 				int score = RuntimeServices.UnboxInt32(MotorTasks.LastGirlStatement.EmoteFeedbacks[UITasks.SelectedEmote]);

@@ -15,9 +15,8 @@ public class GameMode_Plead : GameLogicMode
 	
 	public virtual string SelectPleadText()
 	{
-		DialogueEntry entry = default(DialogueEntry);
 		// Looks up a plead line matching the current personality mask and level.
-		entry = DialogueSheet.Instance().GetEntryWithParameters(MoodTypes.Plead, GirlAttributes.GetDialogueTypeMask(), GirlAttributes.GetLevel(), true);
+		DialogueEntry entry = DialogueSheet.Instance().GetEntryWithParameters(MoodTypes.Plead, GirlAttributes.GetDialogueTypeMask(), GirlAttributes.GetLevel(), true);
 		MotorTasks.LastGirlStatement = entry;
 		if (entry == null)
 		{
@@ -42,7 +41,7 @@ public class GameMode_Plead : GameLogicMode
 	{
 		// An empty Speak string is taken as the spoken line having finished; only then is the plea
 		// UI shown.
-		if (Extensions.get_length(MotorTasks.Speak) == 0)
+		if (MotorTasks.Speak.Length == 0)
 		{
 			UITasks.Plead = true;
 			// -1 means the player has not chosen yet.

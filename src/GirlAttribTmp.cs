@@ -70,44 +70,44 @@ public class GirlAttribTmp : MonoBehaviour
 	public static void SaveInt(string s, int val)
 	{
 		// Keys are the prefix plus the name, e.g. "HairColor" is stored as "GD_HairColor".
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(KeyPrefix, s), val);
+		PlayerPrefs.SetInt(KeyPrefix + s, val);
 	}
 	
 	public static int LoadInt(string s)
 	{
 		// A missing key yields PlayerPrefs' default of 0.
-		return PlayerPrefs.GetInt(RuntimeServices.op_Addition(KeyPrefix, s));
+		return PlayerPrefs.GetInt(KeyPrefix + s);
 	}
 	
 	public static void SaveBol(string s, bool val)
 	{
 		// Booleans are stored as 0 or 1; LoadBol treats any nonzero value as true.
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(KeyPrefix, s), (val == false ? 0 : 1));
+		PlayerPrefs.SetInt(KeyPrefix + s, (val ? 1 : 0));
 	}
 	
 	public static bool LoadBol(string s)
 	{
-		return PlayerPrefs.GetInt(RuntimeServices.op_Addition(KeyPrefix, s)) == 0 ? false : true;
+		return PlayerPrefs.GetInt(KeyPrefix + s) != 0;
 	}
 	
 	public static void SaveFlt(string s, float val)
 	{
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(KeyPrefix, s), val);
+		PlayerPrefs.SetFloat(KeyPrefix + s, val);
 	}
 	
 	public static float LoadFlt(string s)
 	{
-		return PlayerPrefs.GetFloat(RuntimeServices.op_Addition(KeyPrefix, s));
+		return PlayerPrefs.GetFloat(KeyPrefix + s);
 	}
 	
 	public static void SaveStr(string s, string val)
 	{
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(KeyPrefix, s), val);
+		PlayerPrefs.SetString(KeyPrefix + s, val);
 	}
 	
 	public static string LoadStr(string s)
 	{
-		return PlayerPrefs.GetString(RuntimeServices.op_Addition(KeyPrefix, s));
+		return PlayerPrefs.GetString(KeyPrefix + s);
 	}
 	
 	/// <summary>
@@ -115,19 +115,19 @@ public class GirlAttribTmp : MonoBehaviour
 	/// </summary>
 	public static void SaveCol(string s, Color val)
 	{
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_r"), val.r);
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_g"), val.g);
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_b"), val.b);
-		PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_a"), val.a);
+		PlayerPrefs.SetFloat(KeyPrefix + s + "_r", val.r);
+		PlayerPrefs.SetFloat(KeyPrefix + s + "_g", val.g);
+		PlayerPrefs.SetFloat(KeyPrefix + s + "_b", val.b);
+		PlayerPrefs.SetFloat(KeyPrefix + s + "_a", val.a);
 	}
 	
 	public static Color LoadCol(string s)
 	{
 		return new Color(){
-			r = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_r")), 
-			g = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_g")), 
-			b = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_b")), 
-			a = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_a"))
+			r = PlayerPrefs.GetFloat(KeyPrefix + s + "_r"), 
+			g = PlayerPrefs.GetFloat(KeyPrefix + s + "_g"), 
+			b = PlayerPrefs.GetFloat(KeyPrefix + s + "_b"), 
+			a = PlayerPrefs.GetFloat(KeyPrefix + s + "_a")
 		};
 	}
 	
@@ -139,8 +139,8 @@ public class GirlAttribTmp : MonoBehaviour
 		int i = 0;
 		while (i < a.length)
 		{
-			// Elements must be boxed ints for the unbox to succeed.
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_"), i), RuntimeServices.UnboxInt32(a[i]));
+			// Elements must be boxed numbers for the unbox to succeed.
+			PlayerPrefs.SetInt(KeyPrefix + s + "_" + i, RuntimeServices.UnboxInt32(a[i]));
 			i++;
 		}
 	}
@@ -155,9 +155,9 @@ public class GirlAttribTmp : MonoBehaviour
 		Array a = new Array();
 		// Shorter arrays saved over longer ones leave old trailing keys, which are then loaded
 		// too.
-		while (PlayerPrefs.HasKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_"), i)))
+		while (PlayerPrefs.HasKey(KeyPrefix + s + "_" + i))
 		{
-			a.Add(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(KeyPrefix, s), "_"), i)));
+			a.Add(PlayerPrefs.GetInt(KeyPrefix + s + "_" + i));
 			i++;
 		}
 		return a;

@@ -28,40 +28,38 @@ public class GirlAttributeGenerator : MonoBehaviour
 	{
 		// The mask starts from Mask_Average and the chosen type's bit is ORed in, so average is
 		// always set alongside it.
-		int r = DialogueType.Mask_Average;
-		
-		int hd = 0;
+		int mask = DialogueType.Mask_Average;
 		
 		// The random pick stands for personality type 3 and any value outside 0 to 2; the switch
 		// only overrides it for 0, 1 and 2.
-		hd = DialogueType.GenerateRandom();
-		int pt = PlayerPrefs.GetInt("GTA_PersonalityType");
+		int typeIndex = DialogueType.GenerateRandom();
+		int personalityType = PlayerPrefs.GetInt("GTA_PersonalityType");
 		
-		switch(pt)
+		switch(personalityType)
 		{
 		case 0:
 			if (Random.value <= 0.5f)
 			{
-				hd = DialogueType.Index_Alpha;
+				typeIndex = DialogueType.Index_Alpha;
 			}
 			else 
 			{
-				hd = DialogueType.Index_Diva;
+				typeIndex = DialogueType.Index_Diva;
 			}
 			break;
 			
 		case 1:
-			hd = DialogueType.Index_Ghetto;
+			typeIndex = DialogueType.Index_Ghetto;
 			break;
 			
 		case 2:
 			if (Random.value <= 0.5f)
 			{
-				hd = DialogueType.Index_PrudeGeek;
+				typeIndex = DialogueType.Index_PrudeGeek;
 			}
 			else
 			{
-				hd = DialogueType.Index_Hippie;
+				typeIndex = DialogueType.Index_Hippie;
 			}
 			break;
 			
@@ -72,29 +70,29 @@ public class GirlAttributeGenerator : MonoBehaviour
 		
 		// Hack to force a particular type
 		if (Cheats.IsCheatEnabled("GreenPeace"))
-			hd = DialogueType.Index_Hippie;
+			typeIndex = DialogueType.Index_Hippie;
 		
 		if (Cheats.IsCheatEnabled("LilWeezy"))
-			hd = DialogueType.Index_Ghetto;
+			typeIndex = DialogueType.Index_Ghetto;
 		
 		if (Cheats.IsCheatEnabled("MrMoneyBags"))
-			hd = DialogueType.Index_Diva;
+			typeIndex = DialogueType.Index_Diva;
 		
 		if (Cheats.IsCheatEnabled("FamilyMan"))
-			hd = DialogueType.Index_PrudeGeek;
+			typeIndex = DialogueType.Index_PrudeGeek;
 		
 		if (Cheats.IsCheatEnabled("IdiotServant"))
-			hd = DialogueType.Index_Alpha;
+			typeIndex = DialogueType.Index_Alpha;
 		
 		// Add the current one
-		r = r | (1 << (hd & 31));
+		mask = mask | (1 << typeIndex);
 		
-		girl.DialogueTypeMask = r;
+		girl.DialogueTypeMask = mask;
 		
 		// Likes and dislikes are drawn independently from separate config lists, so nothing here
 		// stops one entry appearing in both.
-		girl.Likes = GenerateLikesDislikes(girl, hd, "Likes_");
-		girl.Dislikes = GenerateLikesDislikes(girl, hd, "Dislikes_");
+		girl.Likes = GenerateLikesDislikes(girl, typeIndex, "Likes_");
+		girl.Dislikes = GenerateLikesDislikes(girl, typeIndex, "Dislikes_");
 	}
 	
 	/// <summary>
@@ -129,7 +127,7 @@ public class GirlAttributeGenerator : MonoBehaviour
 		return s;
 	}
     
-    static private Array s__ExclusionRules;
+    static private Array s_ExclusionRules;
     
 	/// <summary>
 	/// Rules are read from config only once and cached statically for every later call and
@@ -137,10 +135,10 @@ public class GirlAttributeGenerator : MonoBehaviour
 	/// </summary>
 	public virtual Array GetExclusionRules()
 	{
-		if (s__ExclusionRules != null)
-			return s__ExclusionRules;
+		if (s_ExclusionRules != null)
+			return s_ExclusionRules;
 		
-		Array extRules = new Array();
+		Array rules = new Array();
 		int i = 0;
 	
 		while(true)
@@ -151,13 +149,13 @@ public class GirlAttributeGenerator : MonoBehaviour
 				break;
 			
 			Array rule = StringUtils.BreakDownVector(meshes);
-			extRules.Add(rule);
+			rules.Add(rule);
 			
 			++i;
 		}
 		
-		s__ExclusionRules = extRules;
-		return extRules;
+		s_ExclusionRules = rules;
+		return rules;
 	}
 	
 	/// <summary>
@@ -166,15 +164,15 @@ public class GirlAttributeGenerator : MonoBehaviour
 	/// </summary>
 	public virtual bool IsAllowedByExclusionRule(int CharacterType, int BodyPartIndex, int MeshIndex)
 	{
-		Array extRules = GetExclusionRules();
+		Array rules = GetExclusionRules();
 		
-		for(int i=0; i<extRules.length; ++i)
+		for(int i=0; i<rules.length; ++i)
 		{
-			Array ele = (Array) extRules[i];
+			Array rule = (Array) rules[i];
 			
-			CHK.DO(ele.length == 3, "Invalid mesh exclusion rule!!");
+			CHK.DO(rule.length == 3, "Invalid mesh exclusion rule!!");
 			
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(ele[0], CharacterType) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(ele[1], BodyPartIndex) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(ele[2], MeshIndex))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(rule[0], CharacterType) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(rule[1], BodyPartIndex) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(rule[2], MeshIndex))
 				return false;
 		}
 		
@@ -183,9 +181,8 @@ public class GirlAttributeGenerator : MonoBehaviour
 	
 	public virtual void GenerateBodyParts(GirlAttribTmp girl)
 	{
-        int index = 0;
         // Build index is always 0 here, so build-dependent parts read BodyPartCount_0_N.
-        girl.BuildIndex = index;
+        girl.BuildIndex = 0;
 
 		girl.BodyPartIndices.Clear();
 		
@@ -200,22 +197,22 @@ public class GirlAttributeGenerator : MonoBehaviour
 			else
                 count = Config.GetInt("BodyPartCount_" + i);
 			
-			int val = -1;
+			int meshIndex = -1;
 			
 			if (count > 0)
 			{
-				bool exclusionJacksOff = false;
+				bool allowed = false;
 				
 				// Rerolls until an allowed mesh turns up; if every mesh for a part is excluded
 				// this loop never ends.
-				while(!exclusionJacksOff)
+				while(!allowed)
 				{
-					val = Random.Range(0, count);
-					exclusionJacksOff = IsAllowedByExclusionRule(DialogueType.TypeMaskToIndex(girl.DialogueTypeMask), i, val);
+					meshIndex = Random.Range(0, count);
+					allowed = IsAllowedByExclusionRule(DialogueType.TypeMaskToIndex(girl.DialogueTypeMask), i, meshIndex);
 				}
 			}
 			
-			girl.BodyPartIndices.Add(val);
+			girl.BodyPartIndices.Add(meshIndex);
 		}
 
 		// Links run after every part is chosen, so a linked part copies its source's final value;
@@ -237,8 +234,8 @@ public class GirlAttributeGenerator : MonoBehaviour
         girl.Unfaithful		= 0.4f	* Random.value;
         girl.Bitchy			= 0.25f * Random.value;
         girl.EasilyDetached	= 0.05f * Random.value;
-        girl.Jealous		= (Random.value < 0.2f) ? true : false;
-        girl.GoldDigger		= (Random.value < 0.1f) ? true : false;
+        girl.Jealous		= Random.value < 0.2f;
+        girl.GoldDigger		= Random.value < 0.1f;
 	}
 	
 	public virtual int GeneratePersonalityAttribute(string s)
@@ -362,16 +359,16 @@ public class GirlAttributeGenerator : MonoBehaviour
 	
 	public virtual void GenerateName(GirlAttribTmp girl)
 	{
-		NameSelector ns = (NameSelector) GetComponent(typeof(NameSelector));
+		NameSelector ns = GetComponent<NameSelector>();
 		// Ethnic group is turned into a single-bit mask; names match when their bitmask shares
 		// that bit.
-		int thornDied   = 1 << ((int) girl.EthnicGroup & 31);
+		int ethnicMask = 1 << girl.EthnicGroup;
 		girl.Name = "";
 		
 		// Retries up to 100 times; if no name carries the bit, Name stays empty.
 		for (int i = 0; girl.Name == "" && i < 100; ++i)
 		{
-			girl.Name = ns.PickName(thornDied);
+			girl.Name = ns.PickName(ethnicMask);
 			
 			if (girl.Name == "")
 				Debug.Log("Generated empty name?");

@@ -59,8 +59,7 @@ public class GirlAttributes
     }
 
 	public static int GetDialogueTypeMask() {
-		int mask = GetInt("DialogueTypeMask");
-		return mask;
+		return GetInt("DialogueTypeMask");
 	}
 	  
     public static bool GetUseZVirus() {

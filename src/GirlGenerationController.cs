@@ -186,8 +186,8 @@ public class GirlGenerationController : MonoBehaviour
                 else
                     m_ButtonNext.SetEnabled(true);
                 
-                // Checking m_State == 0 skips a navigation click in the same frame as a button
-                // action.
+                // Checking m_State == 0 skips these buttons in a frame where Previous or Next was
+                // clicked.
                 if (m_State == 0 && m_ButtonRematch.Clicked())
                 {
                     Loader.DoLoad(Loader.SCENE_CHARACTERGENERATION, false);
@@ -274,11 +274,11 @@ public class GirlGenerationController : MonoBehaviour
             {
                 // The slide out goes to the side opposite the entry: after Next the girl enters
                 // from +3, so she exits towards -3.
-                float realMax = -m_GirlInitialXPos;
+                float exitX = -m_GirlInitialXPos;
 
-                if (m_Character != null && Mathf.Abs(m_Character.GetGameObject().transform.position.x - realMax) > 0)
+                if (m_Character != null && Mathf.Abs(m_Character.GetGameObject().transform.position.x - exitX) > 0)
                 {
-                    if (m_Character.GetGameObject().transform.position.x > realMax)
+                    if (m_Character.GetGameObject().transform.position.x > exitX)
                     {
                         Vector3 pos = m_Character.GetGameObject().transform.position;
                         pos.x = pos.x - m_GirlMovingSpeed * Time.deltaTime;
@@ -291,14 +291,14 @@ public class GirlGenerationController : MonoBehaviour
                         m_Character.GetGameObject().transform.position = pos;
                     }
 
-                    float delta = m_Character.GetGameObject().transform.position.x - realMax;
+                    float delta = m_Character.GetGameObject().transform.position.x - exitX;
 
                     // Clamping at the target makes the next frame's difference exactly zero, which
                     // is what lets the else branch reload the girl.
                     if ((m_GirlInitialXPos < 0 && delta > 0) || (m_GirlInitialXPos > 0 && delta < 0))
                     {
                         Vector3 pos = m_Character.GetGameObject().transform.position;
-                        pos.x = realMax;
+                        pos.x = exitX;
                         m_Character.GetGameObject().transform.position = pos;
                     }
                 }

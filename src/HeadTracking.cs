@@ -53,7 +53,7 @@ public class HeadTracking
 		// Degrees from radians; tracking only blends in within 40 degrees of the camera.
 		float angle = (Mathf.Acos(ndotl) * 57.29578f); // 360/(pi*2)
 		
-		return (angle <= s_AngleThreshold ? true : false);
+		return angle <= s_AngleThreshold;
 	}
 	
 	private static void DoHeadTracking()

@@ -48,7 +48,7 @@ public class HelpController : MonoBehaviour {
 				} else {
 					Debug.LogError("Unable to create control: " + controlname);
 				}
-				i = (i + 1);
+				i++;
 			}
 			#endregion
 		} catch (Exception) {
@@ -60,10 +60,10 @@ public class HelpController : MonoBehaviour {
 		UISystem.AddControl(m_ButtonReturn);
 		#region Add the pages to the UISystem
 		// m_TotalPages now counts the pages created, so a missing page is left out.
-		int i2 = 0;
-		while (i2 < m_TotalPages) {
-			UISystem.AddControl((UIControl)m_Pages[i2]);
-			i2 = i2 + 1;
+		int page = 0;
+		while (page < m_TotalPages) {
+			UISystem.AddControl((UIControl)m_Pages[page]);
+			page++;
 		}
 		#endregion
 		// Runs after the page setup, so the two hidden buttons are registered after the pages.
@@ -86,7 +86,7 @@ public class HelpController : MonoBehaviour {
 			} else {
 				control.SetVisible(false);
 			}
-			i = (i + 1);
+			i++;
 		}
 	}
 	
@@ -104,10 +104,10 @@ public class HelpController : MonoBehaviour {
 		} else {
 			m_ButtonNext.SetEnabled(true);
 		}
-		if ((m_ButtonNext.Clicked())) {
+		if (m_ButtonNext.Clicked()) {
 			GoForward();
 		}
-		if ((m_ButtonBack.Clicked())) {
+		if (m_ButtonBack.Clicked()) {
 			GoBack();
 		}
 		if (m_ButtonReturn.Clicked() || Input.GetKeyDown(KeyCode.Escape)) {
@@ -119,7 +119,7 @@ public class HelpController : MonoBehaviour {
 	
 	public virtual void GoBack() {
 		if (m_CurrentPage > 1) {
-			m_CurrentPage = (m_CurrentPage - 1);
+			m_CurrentPage--;
 		}
 	}
 	
@@ -128,7 +128,7 @@ public class HelpController : MonoBehaviour {
 	/// m_CurrentPage within m_TotalPages.
 	/// </summary>
 	public virtual void GoForward() {
-		m_CurrentPage = (m_CurrentPage + 1);
+		m_CurrentPage++;
 	}
 	
 	public virtual void InitDebugHack() {
@@ -161,7 +161,7 @@ public class HelpController : MonoBehaviour {
 			if (m_ButtonDebugHackB.Clicked()) {
 				m_DebugCount = 0;
 			}
-			if ((m_ButtonDebugHackA.Clicked())) {
+			if (m_ButtonDebugHackA.Clicked()) {
 				m_DebugCount = m_DebugCount + 1;
 				if (m_DebugCount == 30) {
 				}

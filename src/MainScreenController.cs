@@ -236,15 +236,15 @@ public class MainScreenController : MonoBehaviour {
 			}
 			// Only one navigation or purchase action is handled per frame, in this order of
 			// priority.
-			if ((m_ButtonMatchMaking.Clicked())) {
+			if (m_ButtonMatchMaking.Clicked()) {
 				Loader.DoLoad(Loader.SCENE_MATCHMAKING);
-			} else if ((m_ButtonHelp.Clicked())) {
+			} else if (m_ButtonHelp.Clicked()) {
 				Loader.DoLoad(Loader.SCENE_HELP);
-			} else if ((m_ButtonStats.Clicked())) {
+			} else if (m_ButtonStats.Clicked()) {
 				Loader.DoLoad(Loader.SCENE_STATS);
-			} else if ((m_ButtonAchievements.Clicked())) {
+			} else if (m_ButtonAchievements.Clicked()) {
 				Loader.DoLoad(Loader.SCENE_ACHIEVEMENTS);
-			} else if ((m_ButtonDebug.Clicked())) {
+			} else if (m_ButtonDebug.Clicked()) {
 				Loader.DoLoad(Loader.SCENE_DEBUG);
 			} else if ((m_ButtonUnlockFullGame.ClickedOnce() || m_LiteButton.ClickedOnce())) {
 				InAppPurchaseManager.BuyUnlockFullGame();
@@ -255,16 +255,16 @@ public class MainScreenController : MonoBehaviour {
 				if (m_ButtonRecommend.Clicked()) {
 					DoRecommend();
 				}
-				if ((m_ButtonTellAFriend.Clicked())) {
+				if (m_ButtonTellAFriend.Clicked()) {
 					TellAFriend();
 				}
-				if ((m_ButtonGetSong.Clicked())) {
+				if (m_ButtonGetSong.Clicked()) {
 					GetSong();
 				}
-				if ((m_ButtonQuit.Clicked())) {
+				if (m_ButtonQuit.Clicked()) {
 					Application.Quit();
 				}
-				if ((m_ButtonMoreApps.Clicked())) {
+				if (m_ButtonMoreApps.Clicked()) {
 					// Set every frame, so it is true only on the frame the click is seen.
 					m_MoreAppsButtonPressed = true;
 				} else {
@@ -283,7 +283,7 @@ public class MainScreenController : MonoBehaviour {
 				
 				UISystem.Update();
 				// The Back key quits the app from the main menu.
-				if ((Input.GetKeyDown(KeyCode.Escape))) {
+				if (Input.GetKeyDown(KeyCode.Escape)) {
 					Application.Quit();
 				}
 			}

@@ -29,10 +29,6 @@ public class UIControlFactory : LineProcessor
 		s_HasInstance = true;
 	}
 
-	static UIControlFactory()
-	{
-	}
-
 	public virtual UnityEngine.Vector2 TexSize()
 	{
 		return m_TexSize;
