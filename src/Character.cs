@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LitJson;
 
 /// <summary>
 /// Holds one instantiated character model. Its meshes are picked by GirlAttributes and it carries
@@ -92,32 +91,32 @@ public class Character {
 		else if (TintType == 2) c = GirlAttributes.GetClothesColour();
 		else if (TintType == 3) c = GirlAttributes.GetLowerClothesColour();
 		c.a = 1.0f;
-		string prettyName = GirlAttributes.GetMeshName(BodyPartIndex, Underwear);
-		GameObject g = GameObject.Find(prettyName);
+		string meshName = GirlAttributes.GetMeshName(BodyPartIndex, Underwear);
+		GameObject g = GameObject.Find(meshName);
 		if (g) {
 			Texture t = g.renderer.material.mainTexture;
 			// A shader can be set per body part in Config. When the entry is empty or names no
 			// shader, "Alpha Tint" is used.
-			string shader = Config.GetString("BodyPartShader_" + BodyPartIndex);
-			Shader sh = null;
-			if (shader != null && shader.Length > 0) {
-				shader = shader.Trim();
-				sh = Shader.Find(shader);
+			string shaderName = Config.GetString("BodyPartShader_" + BodyPartIndex);
+			Shader shader = null;
+			if (shaderName != null && shaderName.Length > 0) {
+				shaderName = shaderName.Trim();
+				shader = Shader.Find(shaderName);
 			}
-			if (sh == null) sh = Shader.Find("Alpha Tint");
-			string rootfile = "specific/textures/character_textures/";
+			if (shader == null) shader = Shader.Find("Alpha Tint");
+			string textureFolder = "specific/textures/character_textures/";
 			// Human and zombie share meshes but use different main textures. The texture name is
 			// swapped both ways, so toggling race back restores the original.
 			if (GirlAttributes.GetUseZVirus()) {
-				if (t.name == "Main_T1") t = (Texture)Resources.Load(rootfile + "Main_Z1");
-				if (t.name == "Main_T") t = (Texture)Resources.Load(rootfile + "Main_Z");
+				if (t.name == "Main_T1") t = (Texture)Resources.Load(textureFolder + "Main_Z1");
+				if (t.name == "Main_T") t = (Texture)Resources.Load(textureFolder + "Main_Z");
 			} else {
-				if (t.name == "Main_Z1") t = (Texture)Resources.Load(rootfile + "Main_T1");
-				if (t.name == "Main_Z") t = (Texture)Resources.Load(rootfile + "Main_T");
+				if (t.name == "Main_Z1") t = (Texture)Resources.Load(textureFolder + "Main_T1");
+				if (t.name == "Main_Z") t = (Texture)Resources.Load(textureFolder + "Main_T");
 			}
 			// A new Material is built on every call, so tint and texture are set from scratch
 			// rather than added onto the previous material.
-			g.renderer.material = new Material(sh);
+			g.renderer.material = new Material(shader);
 			g.renderer.material.mainTexture = t;
 			g.renderer.material.color = c;
 			// Shaders that take a separate alpha texture are given the same texture as their alpha
@@ -133,9 +132,7 @@ public class Character {
 	private bool HasValidName (UnityScript.Lang.Array validNames, GameObject g) {
 		int len = validNames.length;
 		for (int i = 0; i < len; i++) {
-			object item = validNames[i];
-			if (!(item is string)) item = Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(string));
-			string validName = (string)item;
+			string validName = (string)validNames[i];
 			if (g.name == validName) {
 				return true;
 			}
@@ -149,8 +146,8 @@ public class Character {
 	public virtual void UpdateSkins () {
 		UnityScript.Lang.Array validNames = new UnityScript.Lang.Array();
 		for (int i = 0; i < Config.GetInt("BodyPartCount"); i++) {
-			string prettyName = GirlAttributes.GetMeshName(i, m_UseUnderwear);
-			validNames.Add(prettyName);
+			string meshName = GirlAttributes.GetMeshName(i, m_UseUnderwear);
+			validNames.Add(meshName);
 		}
 		// updateWhenOffscreen keeps skinned bounds current, so animated parts are not culled.
 		Component[] meshes = m_GameObject.GetComponentsInChildren(typeof(SkinnedMeshRenderer));
@@ -246,8 +243,7 @@ public class Character {
 		if (p.Raycast(mouseRay, out dist)) {
 			Vector3 direction = mouseRay.direction;
 			direction.Normalize();
-			Vector3 pos = direction * dist + mouseRay.origin;
-			return pos;
+			return direction * dist + mouseRay.origin;
 		}
 		return new Vector3(0, 0, 0);
 	}
@@ -309,10 +305,10 @@ public class CharacterAttributes : GirlAttributes {
 }
 [Serializable]
 public class CharacterTest : MonoBehaviour {
-	private float t;
+	private float m_Time;
 	private Character m_Character;
 	public virtual void Start () {
-		t = 0;
+		m_Time = 0;
 		m_Character = null;
 		FreeCamera.Initialise(Camera.main);
 	}
@@ -321,9 +317,9 @@ public class CharacterTest : MonoBehaviour {
 	/// and at 20 seconds it is shut down and not rebuilt.
 	/// </summary>
 	public virtual void Update () {
-		t += Time.deltaTime;
-		if (t < 1) return;
-		else if (t >= 20) {
+		m_Time += Time.deltaTime;
+		if (m_Time < 1) return;
+		else if (m_Time >= 20) {
 			if (m_Character != null) {
 				m_Character.Shutdown();
 				m_Character = null;
@@ -512,8 +508,8 @@ public class CharacterEditor : MonoBehaviour {
 		GirlAttributes.SetMeshIndex(BodyPartIndex, index);
 		int bodyPartCount = -1;
 		if (Config.GetInt("BodyPartUseBuild_" + BodyPartIndex) == 1) {
-			string count = "BodyPartCount_" + GirlAttributes.GetInt("BuildIndex") + "_" + BodyPartIndex;
-			bodyPartCount = Config.GetInt(count);
+			string countKey = "BodyPartCount_" + GirlAttributes.GetInt("BuildIndex") + "_" + BodyPartIndex;
+			bodyPartCount = Config.GetInt(countKey);
 		}
 		else bodyPartCount = Config.GetInt("BodyPartCount_" + BodyPartIndex);
 		if (GirlAttributes.GetMeshIndex(BodyPartIndex) >= bodyPartCount) GirlAttributes.SetMeshIndex(BodyPartIndex, 0);
@@ -585,14 +581,14 @@ public class CutsceneManager : MonoBehaviour {
 		UITasks.TextToAccept = MotorTasks.CutsceneText;
 		ImageScroller imageScroller = (ImageScroller)gameObject.GetComponent(typeof(ImageScroller));
 		if (imageScroller != null) {
-			string s = null;
+			string folder = null;
 			// Names starting with "Specific" and longer than eight characters load from the
 			// specific folder. All others, including a null name, load from the shared folder.
-			if (MotorTasks.CutsceneImageName != null && MotorTasks.CutsceneImageName.Length > 8 && MotorTasks.CutsceneImageName.Substring(0,8) == "Specific") s = "specific";
-			else s = "shared";
-			string n = s + "/textures/cutscene_images/" + MotorTasks.CutsceneImageName;
-			imageScroller.texture = (Texture2D)Resources.Load(n);
-			if (imageScroller.texture == null) Debug.LogError("Failed to load image: " + n);
+			if (MotorTasks.CutsceneImageName != null && MotorTasks.CutsceneImageName.Length > 8 && MotorTasks.CutsceneImageName.Substring(0,8) == "Specific") folder = "specific";
+			else folder = "shared";
+			string path = folder + "/textures/cutscene_images/" + MotorTasks.CutsceneImageName;
+			imageScroller.texture = (Texture2D)Resources.Load(path);
+			if (imageScroller.texture == null) Debug.LogError("Failed to load image: " + path);
 		} else Debug.LogError("Cutscene error: could not find ImageScroller component.");
 	}
 	public virtual void Update () {

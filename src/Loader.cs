@@ -26,7 +26,7 @@ public class Loader {
 	public static int SCENE_DIALOGDEBUGGER = 15;
 	public static int SCENE_ADS = 16;
 	
-	public static int NextLevel = 2;
+	public static int NextLevel = SCENE_MATCHMAKING;
 	
 	public static void DoLoad(int nextLevel){
 		DoLoad(nextLevel, true);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public
@@ -23,17 +22,17 @@ class LoaderBackgroundImage : BackGroundImage
 	override
 	string SolveTextureName()
 	{
-		string n = "specific/textures/loading_screen/loading_";
+		string textureName = "specific/textures/loading_screen/loading_";
 		
 		if (s_UseSpecificNextTime)
 		{
-			n = n + GirlAttributes.GetDialogueTypeIndex();
+			textureName = textureName + GirlAttributes.GetDialogueTypeIndex();
 			s_UseSpecificNextTime = false;
 		}
 		else
 		{
 			// Range(int,int) excludes the upper bound, giving 1 to 5.
-			int index = UnityEngine.Random.Range(1,6);
+			int index = UnityEngine.Random.Range(1, DialogueType.Index_Count);
 			
 			if (GirlAttributes.CanResumeGame())
 			{
@@ -41,11 +40,11 @@ class LoaderBackgroundImage : BackGroundImage
 				// is the only value in 1-5, which it never is.
 				while (index == GirlAttributes.GetDialogueTypeIndex())
 				{
-					index = UnityEngine.Random.Range(1,6);
+					index = UnityEngine.Random.Range(1, DialogueType.Index_Count);
 				}
 			}
 			
-			n = n + index;
+			textureName = textureName + index;
 		}
 		
 		// The very first call overrides either choice, after the specific flag has already been
@@ -53,9 +52,9 @@ class LoaderBackgroundImage : BackGroundImage
 		if(s_FirstCall)
 		{
 			s_FirstCall = false;
-			n = "shared/textures/ads/WetBackground";
+			textureName = "shared/textures/ads/WetBackground";
 		}
 		
-		return n;
+		return textureName;
 	}
 }

@@ -32,7 +32,7 @@ public class LoaderController : MonoBehaviour {
 					// Clears the static reference so a MusicPlayer created later can take its
 					// place.
 					MusicPlayer.s_MusicPlayer = null;
-				};
+				}
 			}
 		}
 	}

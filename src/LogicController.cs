@@ -96,8 +96,7 @@ public class LogicController
 	{
 		if( m_CurrentModeIdx >= 0 )
 		{
-			LogicMode m = m_LogicModes[ m_CurrentModeIdx ] as LogicMode;
-			return m;
+			return m_LogicModes[ m_CurrentModeIdx ] as LogicMode;
 		}
 		else
 		{

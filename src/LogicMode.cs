@@ -73,9 +73,7 @@ public class LogicMode
 	public virtual bool SetLogicMode(int NextModeId)
 	{
 		// Needs SetOwner first, or the owner reference is null.
-		bool ret = m_Owner.SetLogicMode(NextModeId);
-		
-		return ret;
+		return m_Owner.SetLogicMode(NextModeId);
 	}
 	
 	// Meant to be overriden

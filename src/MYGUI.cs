@@ -9,12 +9,12 @@ public class MYGUI
 {
 	public static void Label( Rect r, string s )
 	{
-		Rect l = r;
-		l.x = r.x+1;
-		l.y = r.y+1;
+		Rect shadowRect = r;
+		shadowRect.x = r.x+1;
+		shadowRect.y = r.y+1;
 		
 		GUI.color = Color.black;
-		GUI.Label( l, s );
+		GUI.Label( shadowRect, s );
 
 		GUI.color = Color.white;
 		GUI.Label( r, s );
@@ -22,20 +22,20 @@ public class MYGUI
 	
 	public static void Label( Rect r, string s, Color c, int alpha )
 	{
-		Rect l = r;
-		l.x = r.x+1;
-		l.y = r.y+1;
-		Color black = Color.black;
+		Rect shadowRect = r;
+		shadowRect.x = r.x+1;
+		shadowRect.y = r.y+1;
+		Color color = Color.black;
 		// Color alpha runs 0 to 1, so the int alpha only gives fully clear at 0 or fully opaque at
 		// 1 or more.
-		black.a = alpha;
+		color.a = alpha;
 		
-		GUI.color = black;
-		GUI.Label( l, s );
+		GUI.color = color;
+		GUI.Label( shadowRect, s );
 		
-		black = c;
-		black.a = alpha;
-		GUI.color = black;
+		color = c;
+		color.a = alpha;
+		GUI.color = color;
 		GUI.Label( r, s );
 	}
 	

@@ -38,7 +38,7 @@ public class MatchMakingController : MonoBehaviour
 	{
 		// Starts a new unload only once the previous one has finished, so page flips never stack
 		// unload requests.
-		if( Equals( m_UnloadOperation, null) || m_UnloadOperation.isDone)
+		if( m_UnloadOperation == null || m_UnloadOperation.isDone)
 			m_UnloadOperation = Resources.UnloadUnusedAssets();
 	}
 	

@@ -37,7 +37,7 @@ public static void AddMessage(string message) {
 }
 public static float timer;
 public static void DoGUI() {
-	var size = 1;
+	var alpha = 1;
 	if (timer <= 0 || messages == null) {
 		messages = null;
 		return;
@@ -54,7 +54,7 @@ public static void DoGUI() {
 	for (var i = 0; i < messages.length; i++) {
 		s += messages[i] + "\n";
 	}
-	MYGUI.Label(new RelRect(150, 350, 320, 120).GetRect(), s, Color.yellow, size);
+	MYGUI.Label(new RelRect(150, 350, 320, 120).GetRect(), s, Color.yellow, alpha);
 }
 
 public virtual void Main() {

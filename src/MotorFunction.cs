@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -33,7 +32,7 @@ public class MotorFunction : LogicController
 	
     public override void Update() {
         // A zero mask would match no resource, so each function must set its mask in its
-        // constructor.
+        // constructor or Initialise.
         if(m_ResourceMask==0)
             Debug.LogError("Resources were not initialised for "+this);
         base.Update();

@@ -17,8 +17,7 @@ public class MFModeHitReact : MotorFunctionMode
 	/// </summary>
 	public virtual bool KickInCondition()
 	{
-		bool kick = (MotorTasks.HitBodyPart != -1);
-		return (kick);
+		return MotorTasks.HitBodyPart != -1;
 	}
 
 	public virtual void ClearKickInConditions()

@@ -37,7 +37,7 @@ public class MFModeIdle_Active : MotorFunctionMode
 	{
 		base.Update();
 		int mood = GirlAttributes.GetMood();
-		// Head tracking is only turned on here, for good, neutral or intro moods.
+		// Idle turns head tracking on only for good, neutral or intro moods.
 		if((mood & MoodTypes.Good) != 0 || (mood & MoodTypes.Neutral) != 0 || (mood & MoodTypes.Intro) != 0) {
 			MotorTasks.AllowHeadtracking = true; // She likes you, let her look around a bit...
 		}
@@ -60,8 +60,7 @@ public class MFModeIdle_Active : MotorFunctionMode
 	public virtual void SetIdleAnimation()
 	{
 		int mood = GirlAttributes.GetMood();
-		int animCount;
-		animCount = default(int);
+		int animCount = 0;
 		string poseID = null;
 		// Bad is tested first, so it wins if several mood flags are set together.
 		if((mood & MoodTypes.Bad) != 0) {
@@ -82,9 +81,8 @@ public class MFModeIdle_Active : MotorFunctionMode
 
 		// This picks a numbered variant below the count, e.g. neutral mood 6 of 12, so
 		// "idle_neutral_6".
-		var sizeAsFloat = (float)UnityEngine.Random.Range(0, animCount);
-		var size = (int)sizeAsFloat;
-		string animName = poseID + size;
+		int variant = UnityEngine.Random.Range(0, animCount);
+		string animName = poseID + variant;
 
 		SetAnim(animName);
 	}
