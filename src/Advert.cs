@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class Advert {
+public class Advert {
 	
 	private String m_AdPoint;
 	private WWW m_WWW;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable()]
-public partial class FileParser : MonoBehaviour
+public class FileParser : MonoBehaviour
 {
 	public TextAsset ConfigFile;
 	public TextAsset ConfigFile2;

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Breakup plea: the girl speaks a plea line, then the UI offers choices that set the next mode.

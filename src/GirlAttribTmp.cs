@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
 
 /// <summary>

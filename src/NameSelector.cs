@@ -21,7 +21,7 @@ public class GirlName
 }
 
 [System.Serializable]
-public partial class NameSelector : MonoBehaviour
+public class NameSelector : MonoBehaviour
 {
 	public TextAsset m_Txt;
 	

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Lifetime counters kept in PlayerPrefs under "Stats_" + name; a key never written reads as 0.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
-public partial class StringTokenizer
+public class StringTokenizer
 {
 	private Array m_Tokens;
 	

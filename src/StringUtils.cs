@@ -4,7 +4,7 @@ using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
-public partial class StringUtils
+public class StringUtils
 {
 	/// <summary>
 	/// Parses a 2D vector from a string.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Base control: rect, UVs, flags and texture name, configured from a UIControlDef; state changes

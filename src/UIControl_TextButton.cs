@@ -24,10 +24,9 @@ public class UIControl_TextButton : UIControl_Button
 
 	public virtual void SetText(string t)
 	{
-		UIControl_TextButton self = this;
 		m_Text = t;
 		// Destroying the label forces Update to recreate it with the new text.
-		self.DestroyGUIText();
+		DestroyGUIText();
 	}
 
 	public virtual string GetText()
@@ -37,36 +36,33 @@ public class UIControl_TextButton : UIControl_Button
 
 	public override void SetVisible(bool b)
 	{
-		UIControl_TextButton self = this;
 		base.SetVisible(b);
 		if (!IsVisible())
 		{
-			self.DestroyGUIText();
+			DestroyGUIText();
 		}
 	}
 
 	public override void Update()
 	{
-		UIControl_TextButton self = this;
 		base.Update();
 		if (m_Visible && m_GUIText == null)
 		{
-			self.CreateGUIText();
+			CreateGUIText();
 		}
 		else
 		{
 			if (!m_Visible && m_GUIText != null)
 			{
-				self.DestroyGUIText();
+				DestroyGUIText();
 			}
 		}
 	}
 
 	public override void OnRemove()
 	{
-		UIControl_TextButton self = this;
 		base.OnRemove();
-		self.DestroyGUIText();
+		DestroyGUIText();
 	}
 
 	private void CreateGUIText()
@@ -75,12 +71,12 @@ public class UIControl_TextButton : UIControl_Button
 		// This position matches CreateTextControl in UIControl_TextWithBackground, where the
 		// on-screen placement comes from the pixel offset.
 		m_GUIText.transform.position = new UnityEngine.Vector3(0, 1, 0);
-		UnityEngine.GUIText gUIText = (UnityEngine.GUIText)m_GUIText.AddComponent("GUIText");
+		UnityEngine.GUIText guiText = (UnityEngine.GUIText)m_GUIText.AddComponent("GUIText");
 		UnityEngine.Font font = Build.LoadBestFont(m_FontName, m_FontSize);
-		gUIText.font = font;
-		gUIText.text = m_Text;
-		gUIText.pixelOffset = UIControl_TextWithBackground.CalcPixelOffset(0, m_Dimensions);
-		gUIText.anchor = UnityEngine.TextAnchor.MiddleCenter;
+		guiText.font = font;
+		guiText.text = m_Text;
+		guiText.pixelOffset = UIControl_TextWithBackground.CalcPixelOffset(0, m_Dimensions);
+		guiText.anchor = UnityEngine.TextAnchor.MiddleCenter;
 	}
 
 	private void DestroyGUIText()

@@ -1,14 +1,14 @@
 using System;
 
 [System.Serializable]
-public partial class UIControl_TextWithBackground : UIControl_TextureRegion
+public class UIControl_TextWithBackground : UIControl_TextureRegion
 {
 
 	private string m_Text;
 
 	private UnityEngine.GameObject m_GUIText;
 
-	private UnityEngine.GameObject m_GUIText1;
+	private UnityEngine.GameObject m_ShadowGUIText;
 
 	private string m_FontName;
 
@@ -36,7 +36,7 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 	/// </summary>
 	public virtual string setChars(string s, int at, string c)
 	{
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(s.Substring(0, at), c), s.Substring(checked(at + UnityScript.Lang.Extensions.get_length(c))));
+		return s.Substring(0, at) + c + s.Substring(checked(at + c.Length));
 	}
 
 	/// <summary>
@@ -71,10 +71,9 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 
 	public virtual void SetText(string t)
 	{
-		UIControl_TextWithBackground self = this;
 		// Text from SetText is wrapped, but text from the definition in Setup is not.
-		m_Text = self.AddLineBreaks(t);
-		self.DestroyGUIText();
+		m_Text = AddLineBreaks(t);
+		DestroyGUIText();
 	}
 
 	public virtual string GetText()
@@ -84,36 +83,33 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 
 	public override void SetVisible(bool b)
 	{
-		UIControl_TextWithBackground self = this;
 		base.SetVisible(b);
 		if (!IsVisible())
 		{
-			self.DestroyGUIText();
+			DestroyGUIText();
 		}
 	}
 
 	public override void Update()
 	{
-		UIControl_TextWithBackground self = this;
 		base.Update();
 		if (m_Visible && m_GUIText == null)
 		{
-			self.CreateGUIText();
+			CreateGUIText();
 		}
 		else
 		{
 			if (!m_Visible && m_GUIText != null)
 			{
-				self.DestroyGUIText();
+				DestroyGUIText();
 			}
 		}
 	}
 
 	public override void OnRemove()
 	{
-		UIControl_TextWithBackground self = this;
 		base.OnRemove();
-		self.DestroyGUIText();
+		DestroyGUIText();
 	}
 
 	/// <summary>
@@ -138,13 +134,13 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 		}
 		if (Build.ShouldRescaleUI())
 		{
-			UnityEngine.Vector2 uIScaleFactor = Build.GetUIScaleFactor();
+			UnityEngine.Vector2 uiScaleFactor = Build.GetUIScaleFactor();
 			UnityEngine.Vector2 baseHUDResolution = Build.GetBaseHUDResolution();
 			// When rescaling, the offset is first re-centred against the base HUD resolution and
 			// then scaled. For example, on a screen 1024 wide with base 480 and scale 2, x 100
 			// becomes (100-272)*2 = -344.
-			result.x = (result.x - (UnityEngine.Screen.width - baseHUDResolution.x) / 2f) * uIScaleFactor.x;
-			result.y = (result.y + (UnityEngine.Screen.height - baseHUDResolution.y) / 2f) * uIScaleFactor.y;
+			result.x = (result.x - (UnityEngine.Screen.width - baseHUDResolution.x) / 2f) * uiScaleFactor.x;
+			result.y = (result.y + (UnityEngine.Screen.height - baseHUDResolution.y) / 2f) * uiScaleFactor.y;
 		}
 		return result;
 	}
@@ -153,37 +149,36 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 	{
 		UnityEngine.GameObject gameObject = new UnityEngine.GameObject(m_Text);
 		gameObject.transform.position = new UnityEngine.Vector3(0, 1, 0);
-		UnityEngine.GUIText gUIText = (UnityEngine.GUIText)gameObject.AddComponent("GUIText");
+		UnityEngine.GUIText guiText = (UnityEngine.GUIText)gameObject.AddComponent("GUIText");
 		UnityEngine.Font font = Build.LoadBestFont(m_FontName, m_FontSize);
 		// A missing font is logged, but the text object is still created.
 		if (font == null)
 		{
-			UnityEngine.Debug.LogError(Boo.Lang.Runtime.RuntimeServices.op_Addition("Error loading font ", m_FontName));
+			UnityEngine.Debug.LogError("Error loading font " + m_FontName);
 		}
-		gUIText.font = font;
-		gUIText.text = m_Text;
-		gUIText.pixelOffset = CalcPixelOffset(m_TextAlign, m_Dimensions) + offset;
+		guiText.font = font;
+		guiText.text = m_Text;
+		guiText.pixelOffset = CalcPixelOffset(m_TextAlign, m_Dimensions) + offset;
 		if ((m_TextAlign & Alignment2D.Left) != 0)
 		{
-			gUIText.anchor = UnityEngine.TextAnchor.MiddleLeft;
+			guiText.anchor = UnityEngine.TextAnchor.MiddleLeft;
 		}
 		else
 		{
-			gUIText.anchor = UnityEngine.TextAnchor.MiddleCenter;
+			guiText.anchor = UnityEngine.TextAnchor.MiddleCenter;
 		}
-		gUIText.material.color = colour;
+		guiText.material.color = colour;
 		return gameObject;
 	}
 
 	private void CreateGUIText()
 	{
-		UIControl_TextWithBackground self = this;
-		m_GUIText = self.CreateTextControl(new UnityEngine.Vector2(0, 0), m_Colour);
+		m_GUIText = CreateTextControl(new UnityEngine.Vector2(0, 0), m_Colour);
 		if (m_DoubleText)
 		{
 			// The shadow copy is black and shifted by one pixel, drawn as a second object beside
 			// the main text.
-			m_GUIText1 = self.CreateTextControl(new UnityEngine.Vector2(1, -1), new UnityEngine.Vector4(0, 0, 0, 1));
+			m_ShadowGUIText = CreateTextControl(new UnityEngine.Vector2(1, -1), new UnityEngine.Vector4(0, 0, 0, 1));
 		}
 	}
 
@@ -194,10 +189,10 @@ public partial class UIControl_TextWithBackground : UIControl_TextureRegion
 			UnityEngine.Object.Destroy(m_GUIText);
 			m_GUIText = null;
 		}
-		if (m_GUIText1 != null)
+		if (m_ShadowGUIText != null)
 		{
-			UnityEngine.Object.Destroy(m_GUIText1);
-			m_GUIText1 = null;
+			UnityEngine.Object.Destroy(m_ShadowGUIText);
+			m_ShadowGUIText = null;
 		}
 	}
 

@@ -9,10 +9,8 @@ public override void Begin(int PreviousMode) {
 	// Each activation consumes one awarded achievement.
 	var achId = Achievements.PopAwardedAchievement();
 	
-	var text = (UIControl_Text)GetUIPage().GetControlByName("InGameAchievement_Title");
-	// The title is looked up as a plain text control but cast to the background variant to set its
-	// text.
-	if (text != null) ((UIControl_TextWithBackground)text).SetText(Achievements.GetAchievementTitle(achId)); 
+	var title = (UIControl_Text)GetUIPage().GetControlByName("InGameAchievement_Title");
+	if (title != null) title.SetText(Achievements.GetAchievementTitle(achId)); 
 
 	var icon = (UIControl_TextureRegion)UIControlFactory.Instance().CreateControl("InGameAchievement_Icon");
 	if (icon != null) {

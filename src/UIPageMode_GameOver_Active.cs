@@ -5,7 +5,7 @@ using System;
     {
         public override void Begin(int PreviousMode)
         {
-            base.GetUIPage().SetControlsVisible(true);
+            GetUIPage().SetControlsVisible(true);
             // A breakup the player started is not counted as being dumped.
             if (MotorTasks.LastStatsId != "BreakupAttempts") Stats.AddTimeGotDumped();
             MotorTasks.LastStatsId = null;

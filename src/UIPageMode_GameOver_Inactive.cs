@@ -13,7 +13,7 @@ using UnityEngine;
         public override void Begin(int PreviousMode)
         {
             m_Timer = 0f;
-            base.GetUIPage().SetControlsVisible(false);
+            GetUIPage().SetControlsVisible(false);
         }
 
         public override void Update()
@@ -22,10 +22,9 @@ using UnityEngine;
             // seconds.
             if (GameLogicController.CurrentModeIdS() == GameModes.Breakup)
             {
-                var num = m_Timer;
-                m_Timer = num + Time.deltaTime;
+                m_Timer += Time.deltaTime;
                 if (m_Timer > 5)
-                    ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                    SetLogicMode(LogicModeID.Active);
             }
         }
     }

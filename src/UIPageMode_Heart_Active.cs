@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -23,27 +22,23 @@ using UnityEngine;
 
         public override void Begin(int PreviousMode)
         {
-            UIPageMode_Heart_Active uIPageMode_Heart_Active = this;
-            base.GetUIPage().SetControlsVisible(true);
-            base.GetUIPage().SetControlsEnabled(true);
-            var str = string.Empty;
+            GetUIPage().SetControlsVisible(true);
+            GetUIPage().SetControlsEnabled(true);
+            var suffix = string.Empty;
             // The "_ipad" suffix selects the high-res copies of every heart control.
             if (Build.UseHighResHUD())
-                str = "_ipad";
+                suffix = "_ipad";
             m_HeartFullRed =
-                (UIControl_TextureRegion) base.GetUIPage().GetControlByName(RuntimeServices.op_Addition("Heart_FullRed",
-                    str));
+                (UIControl_TextureRegion) GetUIPage().GetControlByName("Heart_FullRed" + suffix);
             m_HeartFullBlue =
-                (UIControl_TextureRegion) base.GetUIPage().GetControlByName(RuntimeServices.op_Addition("Heart_FullBlue",
-                    str));
+                (UIControl_TextureRegion) GetUIPage().GetControlByName("Heart_FullBlue" + suffix);
             m_HeartEmpty =
-                (UIControl_TextureRegion) base.GetUIPage().GetControlByName(RuntimeServices.op_Addition("Heart_Empty",
-                    str));
+                (UIControl_TextureRegion) GetUIPage().GetControlByName("Heart_Empty" + suffix);
             m_LevelText =
-                (UIControl_Text) base.GetUIPage().GetControlByName(RuntimeServices.op_Addition("Heart_LevelText", str));
+                (UIControl_Text) GetUIPage().GetControlByName("Heart_LevelText" + suffix);
             m_MoneyText =
-                (UIControl_Text) base.GetUIPage().GetControlByName(RuntimeServices.op_Addition("Heart_MoneyText", str));
-            uIPageMode_Heart_Active.UpdateControls();
+                (UIControl_Text) GetUIPage().GetControlByName("Heart_MoneyText" + suffix);
+            UpdateControls();
         }
 
         public virtual void UpdateLevelText()
@@ -52,7 +47,7 @@ using UnityEngine;
             if (m_LastLevel != GirlAttributes.GetLevel())
             {
                 m_LastLevel = GirlAttributes.GetLevel();
-                m_LevelText.SetText(RuntimeServices.op_Addition(string.Empty, m_LastLevel));
+                m_LevelText.SetText(string.Empty + m_LastLevel);
             }
         }
 
@@ -62,7 +57,7 @@ using UnityEngine;
             if (m_LastMoney != PlayerAttributes.GetMoney())
             {
                 m_LastMoney = PlayerAttributes.GetMoney();
-                m_MoneyText.SetText(RuntimeServices.op_Addition("$", m_LastMoney));
+                m_MoneyText.SetText("$" + m_LastMoney);
             }
         }
 
@@ -73,54 +68,53 @@ using UnityEngine;
         private void UpdateControls()
         {
             // Level progress as a fraction; 0.5 gives a 36.5 pixel fill.
-            var num = GirlAttributes.LevelPercentage();
-            UIControl_TextureRegion uIControl_TextureRegion = null;
-            var num2 = default(float);
-            var vector = default(Vector2);
+            var levelFraction = GirlAttributes.LevelPercentage();
+            UIControl_TextureRegion fill = null;
+            var fillSourceX = default(float);
+            var uvMax = default(Vector2);
             // Reciprocals turn atlas pixel values into UV coordinates.
-            var num3 = 1f / UIControlFactory.Instance().TexSize().y;
-            var num4 = 1f / UIControlFactory.Instance().TexSize().x;
+            var invTexHeight = 1f / UIControlFactory.Instance().TexSize().y;
+            var invTexWidth = 1f / UIControlFactory.Instance().TexSize().x;
             // A negative mood shows the blue heart; zero or above shows red.
             if (GirlAttributes.GetInt("Mood") < 0)
             {
                 m_HeartFullRed.SetVisible(false);
                 m_HeartFullBlue.SetVisible(true);
-                uIControl_TextureRegion = m_HeartFullBlue;
-                num2 = 149f;
+                fill = m_HeartFullBlue;
+                fillSourceX = 149f;
                 // UV end point: x 222 is 149 + 73 for blue.
-                vector = new Vector2(222 * num4, 431 * num3);
+                uvMax = new Vector2(222 * invTexWidth, 431 * invTexHeight);
             }
             else
             {
                 m_HeartFullRed.SetVisible(true);
                 m_HeartFullBlue.SetVisible(false);
-                uIControl_TextureRegion = m_HeartFullRed;
-                num2 = 0f;
-                vector = new Vector2(73 * num4, 431 * num3);
+                fill = m_HeartFullRed;
+                fillSourceX = 0f;
+                uvMax = new Vector2(73 * invTexWidth, 431 * invTexHeight);
             }
 
             // Height shrinks with progress; width stays 73.
-            uIControl_TextureRegion.SetSize(new Vector2(73f, 73 * (float) num));
+            fill.SetSize(new Vector2(73f, 73 * levelFraction));
             var pos = m_HeartEmpty.GetPos();
             // Moves the fill down by the empty part so it sits on the heart's bottom edge; at 0.5
             // that is 36.5 pixels.
-            pos.y = pos.y + (73 - 73 * num);
-            uIControl_TextureRegion.SetPos(pos);
+            pos.y = pos.y + (73 - 73 * levelFraction);
+            fill.SetPos(pos);
             // The UV start moves up by the same amount, so only the lower part of the source is
             // sampled.
-            var vec = new Vector2(num2 * num4, (431f - 73f * num) * num3);
-            uIControl_TextureRegion.SetUVs(vec, vector);
+            var uvMin = new Vector2(fillSourceX * invTexWidth, (431f - 73f * levelFraction) * invTexHeight);
+            fill.SetUVs(uvMin, uvMax);
             UpdateLevelText();
             UpdateMoneyText();
         }
 
         public override void Update()
         {
-            var uIPageMode_Heart_Active = this;
             // Redraws every frame while visible and hides as soon as a hide condition appears.
             if (!ShouldBeInactive())
-                uIPageMode_Heart_Active.UpdateControls();
+                UpdateControls();
             else
-                ((LogicMode) this).SetLogicMode(LogicModeID.Inactive);
+                SetLogicMode(LogicModeID.Inactive);
         }
     }

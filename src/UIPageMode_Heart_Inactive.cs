@@ -6,13 +6,13 @@ using System;
         public override void Begin(int PreviousMode)
         {
             // Hides the heart until the hide conditions clear.
-            base.GetUIPage().SetControlsVisible(false);
+            GetUIPage().SetControlsVisible(false);
         }
 
         public override void Update()
         {
             // Switches to active once no hide condition holds.
             if (!ShouldBeInactive())
-                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                SetLogicMode(LogicModeID.Active);
         }
     }

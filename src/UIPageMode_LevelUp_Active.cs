@@ -14,26 +14,25 @@ using UnityEngine;
         /// </summary>
         public override void Begin(int PreviousMode)
         {
-            // This result is not used further here.
-            var array = ActivitySheet.Instance().ListAvailableForLevel(GirlAttributes.GetLevel());
+            ActivitySheet.Instance().ListAvailableForLevel(GirlAttributes.GetLevel());
             if (GirlAttributes.GetLevel() < 20)
             {
-                base.GetUIPage().GetControl(0).SetEnabled(true);
-                base.GetUIPage().GetControl(0).SetVisible(true);
-                base.GetUIPage().GetControl(1).SetEnabled(true);
+                GetUIPage().GetControl(0).SetEnabled(true);
+                GetUIPage().GetControl(0).SetVisible(true);
+                GetUIPage().GetControl(1).SetEnabled(true);
                 // Buttons start hidden; Update shows them once the celebration ends.
-                base.GetUIPage().GetControl(1).SetVisible(false);
+                GetUIPage().GetControl(1).SetVisible(false);
                 m_Mode = 0;
                 SoundFX.PlayAudioClip("audio__fx_level_up");
             }
             else if (GirlAttributes.GetLevel() == 20)
             {
-                base.GetUIPage().GetControl(2).SetEnabled(true);
-                base.GetUIPage().GetControl(2).SetVisible(true);
-                base.GetUIPage().GetControl(3).SetEnabled(true);
-                base.GetUIPage().GetControl(3).SetVisible(false);
-                base.GetUIPage().GetControl(4).SetEnabled(true);
-                base.GetUIPage().GetControl(4).SetVisible(false);
+                GetUIPage().GetControl(2).SetEnabled(true);
+                GetUIPage().GetControl(2).SetVisible(true);
+                GetUIPage().GetControl(3).SetEnabled(true);
+                GetUIPage().GetControl(3).SetVisible(false);
+                GetUIPage().GetControl(4).SetEnabled(true);
+                GetUIPage().GetControl(4).SetVisible(false);
                 m_Mode = 1;
                 SoundFX.PlayAudioClip("audio__budspeaker_level20");
                 // Played with the extra flag set; End stops it by name.
@@ -42,8 +41,8 @@ using UnityEngine;
             else
             {
                 SoundFX.PlayAudioClip("audio__fx_level_up");
-                base.GetUIPage().GetControl(5).SetEnabled(true);
-                base.GetUIPage().GetControl(5).SetVisible(true);
+                GetUIPage().GetControl(5).SetEnabled(true);
+                GetUIPage().GetControl(5).SetVisible(true);
                 m_Mode = 0;
             }
 
@@ -65,9 +64,8 @@ using UnityEngine;
 
         public virtual void EnableHeartsParticles(bool b)
         {
-            var b2 = true;
             GameObject gameObject = null;
-            if (b == b2)
+            if (b)
             {
                 // Enabling and disabling look up different object names; a missing object is
                 // skipped.
@@ -83,38 +81,37 @@ using UnityEngine;
 
         public override void Update()
         {
-            var num = m_Timer;
-            m_Timer = num + Time.deltaTime;
+            m_Timer += Time.deltaTime;
             // Leaving the LevelUp game mode closes the page.
             if (GameLogicController.CurrentModeIdS() != GameModes.LevelUp)
-                ((LogicMode) this).SetLogicMode(LogicModeID.Inactive);
+                SetLogicMode(LogicModeID.Inactive);
             else if (!MotorTasks.Celebrate)
             {
-                UIControl_TextButton uIControl_TextButton;
+                UIControl_TextButton button;
                 if (m_Mode == 0)
                 {
-                    uIControl_TextButton = (UIControl_TextButton) base.GetUIPage().GetControl(1);
-                    uIControl_TextButton.SetEnabled(true);
-                    uIControl_TextButton.SetVisible(true);
-                    if (uIControl_TextButton.Clicked())
+                    button = (UIControl_TextButton) GetUIPage().GetControl(1);
+                    button.SetEnabled(true);
+                    button.SetVisible(true);
+                    if (button.Clicked())
                         UITasks.LevelUpEnded = true;
                 }
                 else
                 {
-                    uIControl_TextButton = (UIControl_TextButton) base.GetUIPage().GetControl(3);
-                    uIControl_TextButton.SetEnabled(true);
-                    uIControl_TextButton.SetVisible(true);
-                    if (uIControl_TextButton.Clicked())
+                    button = (UIControl_TextButton) GetUIPage().GetControl(3);
+                    button.SetEnabled(true);
+                    button.SetVisible(true);
+                    if (button.Clicked())
                         UITasks.LevelUpEnded = true;
                     else
                     {
-                        uIControl_TextButton = (UIControl_TextButton) base.GetUIPage().GetControl(4);
+                        button = (UIControl_TextButton) GetUIPage().GetControl(4);
                         // This build gets a different label for the leave button.
                         if (Build.IsMVB())
-                            uIControl_TextButton.SetText("Let him go");
-                        uIControl_TextButton.SetEnabled(true);
-                        uIControl_TextButton.SetVisible(true);
-                        if (uIControl_TextButton.Clicked())
+                            button.SetText("Let him go");
+                        button.SetEnabled(true);
+                        button.SetVisible(true);
+                        if (button.Clicked())
                         {
                             // Clearing the name before loading the main menu ends this partner.
                             GirlAttributes.SetString("Name", string.Empty);

@@ -6,13 +6,13 @@ using System;
         public override void Begin(int PreviousMode)
         {
             // Hides all level-up controls while no level-up is running.
-            base.GetUIPage().SetControlsVisible(false);
+            GetUIPage().SetControlsVisible(false);
         }
 
         public override void Update()
         {
             // Follows the game mode; the page is shown only during LevelUp.
             if (GameLogicController.CurrentModeIdS() == GameModes.LevelUp)
-                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                SetLogicMode(LogicModeID.Active);
         }
     }

@@ -15,11 +15,11 @@ using UnityEngine;
 
         public override void Begin(int PreviousMode)
         {
-            m_MusicDisabledButton = (UIControl_Button) base.GetUIPage().GetControlByName("MenuBar_MusicDisabled");
-            m_MusicEnabledButton = (UIControl_Button) base.GetUIPage().GetControlByName("MenuBar_Music");
-            m_MusicNextSongButton = (UIControl_Button) base.GetUIPage().GetControlByName("MenuBar_NextSong");
-            base.GetUIPage().SetControlsVisible(true);
-            base.GetUIPage().SetControlsEnabled(true);
+            m_MusicDisabledButton = (UIControl_Button) GetUIPage().GetControlByName("MenuBar_MusicDisabled");
+            m_MusicEnabledButton = (UIControl_Button) GetUIPage().GetControlByName("MenuBar_Music");
+            m_MusicNextSongButton = (UIControl_Button) GetUIPage().GetControlByName("MenuBar_NextSong");
+            GetUIPage().SetControlsVisible(true);
+            GetUIPage().SetControlsEnabled(true);
             UpdateIPodMusicActive();
         }
 
@@ -47,18 +47,18 @@ using UnityEngine;
             // hides.
             UpdateMusicButton();
             if (ShouldBeInactive())
-                ((LogicMode) this).SetLogicMode(LogicModeID.Inactive);
+                SetLogicMode(LogicModeID.Inactive);
             else if (!UITasks.SelectEmote)
             {
-                var num = base.GetUIPage().GetClickedButtonIndex();
+                var clickedButton = GetUIPage().GetClickedButtonIndex();
                 // Escape works like the main-menu button.
-                if (num == 0 || Input.GetKeyDown(KeyCode.Escape))
+                if (clickedButton == 0 || Input.GetKeyDown(KeyCode.Escape))
                     Loader.DoLoad(Loader.SCENE_MAINMENU);
-                else if (num == 1)
+                else if (clickedButton == 1)
                     UITasks.ShowGirlInfo = true;
             }
             else
-                ((LogicMode) this).SetLogicMode(LogicModeID.Disabled);
+                SetLogicMode(LogicModeID.Disabled);
         }
 
         public virtual void UpdateMusicButton()

@@ -8,16 +8,16 @@ using System;
         /// </summary>
         public override void Begin(int PreviousMode)
         {
-            base.GetUIPage().SetControlsEnabled(false);
-            base.GetUIPage().SetControlsVisible(true);
+            GetUIPage().SetControlsEnabled(false);
+            GetUIPage().SetControlsVisible(true);
         }
 
         public override void Update()
         {
             if (!UITasks.SelectEmote)
-                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                SetLogicMode(LogicModeID.Active);
             // Checked second so a hide condition wins over going back to active in the same frame.
             if (ShouldBeInactive())
-                ((LogicMode) this).SetLogicMode(LogicModeID.Inactive);
+                SetLogicMode(LogicModeID.Inactive);
         }
     }

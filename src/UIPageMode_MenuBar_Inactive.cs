@@ -6,7 +6,7 @@ using System;
         public override void Begin(int PreviousMode)
         {
             // Hides the bar until no hide condition holds.
-            base.GetUIPage().SetControlsVisible(false);
+            GetUIPage().SetControlsVisible(false);
         }
 
         public override void Update()
@@ -14,6 +14,6 @@ using System;
             // Becomes active, not disabled, when re-shown; Active moves to Disabled itself if
             // needed.
             if (!ShouldBeInactive())
-                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                SetLogicMode(LogicModeID.Active);
         }
     }

@@ -5,15 +5,15 @@ using System;
     {
         public override void Begin(int PreviousMode)
         {
-            base.GetUIPage().SetControlsVisible(true);
+            GetUIPage().SetControlsVisible(true);
         }
 
         public override void Update()
         {
             // Writes the clicked index every frame, including the no-click value.
             if (UITasks.SelectEmote && !UITasks.ShowGirlInfo)
-                UITasks.SelectedEmote = base.GetUIPage().GetClickedButtonIndex();
+                UITasks.SelectedEmote = GetUIPage().GetClickedButtonIndex();
             else
-                ((LogicMode) this).SetLogicMode(LogicModeID.Inactive);
+                SetLogicMode(LogicModeID.Inactive);
         }
     }

@@ -5,13 +5,13 @@ using System;
     {
         public override void Begin(int PreviousMode)
         {
-            base.GetUIPage().SetControlsVisible(false);
+            GetUIPage().SetControlsVisible(false);
         }
 
         public override void Update()
         {
             // The picker needs emote selection on and the girl info closed.
             if (UITasks.SelectEmote && !UITasks.ShowGirlInfo)
-                ((LogicMode) this).SetLogicMode(LogicModeID.Active);
+                SetLogicMode(LogicModeID.Active);
         }
     }

@@ -20,10 +20,10 @@ SetLogicMode(LogicModeID.Inactive);
 return;
 }
 // The indices follow registration order in UIPage_Plead: 0 is the leave control, 1 is stay.
-int num = GetUIPage().GetClickedButtonIndex();
-if (num == 0) {
+int clickedButton = GetUIPage().GetClickedButtonIndex();
+if (clickedButton == 0) {
 UITasks.PleadNextGameMode = GameModes.Breakup;
-} else if (num == 1) {
+} else if (clickedButton == 1) {
 UITasks.PleadNextGameMode = GameModes.ActivitySelect;
 }
 }

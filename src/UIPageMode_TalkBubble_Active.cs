@@ -13,11 +13,11 @@ public override void Begin (int PreviousMode)
 {
 GetUIPage().SetControlsVisible(true);
 // Index 1 is TalkBubble_Text, the second control registered by UIPage_TalkBubble.
-UIControl_Text uIControl_Text = (UIControl_Text)(GetUIPage().GetControl(1));
-if (uIControl_Text != null) {
+UIControl_Text bubbleText = (UIControl_Text)GetUIPage().GetControl(1);
+if (bubbleText != null) {
 m_Text = UITasks.TalkBubble;
-string text = global::StringProcessor.ProcessString(UITasks.TalkBubble);
-uIControl_Text.SetText(text);
+string processedText = StringProcessor.ProcessString(UITasks.TalkBubble);
+bubbleText.SetText(processedText);
 } else {
 UnityEngine.Debug.LogError("Couldn't find bubble text control");
 }

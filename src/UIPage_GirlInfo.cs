@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
@@ -17,19 +16,19 @@ using Array = UnityScript.Lang.Array;
             var result = new Array();
             for (var i = 0; i < 10; i++)
             {
-                var uIControl_Sprite = (UIControl_Sprite) UIControlFactory.Instance().CreateControl("CharacterInfo_Gauge");
-                result.Add(uIControl_Sprite);
+                var gauge = (UIControl_Sprite) UIControlFactory.Instance().CreateControl("CharacterInfo_Gauge");
+                result.Add(gauge);
                 var x = 110;
-                var num = 313;
+                var y = 313;
                 if (i < 5)
-                    num = checked(num + i * 17);
+                    y = y + i * 17;
                 else
                 {
-                    num = checked(num + (i - 5) * 17);
-                    x = checked(x + 142);
+                    y = y + (i - 5) * 17;
+                    x = x + 142;
                 }
 
-                ((UIControl) uIControl_Sprite).SetPos(new Vector2(x, num));
+                gauge.SetPos(new Vector2(x, y));
             }
 
             return result;
@@ -37,11 +36,7 @@ using Array = UnityScript.Lang.Array;
 
         private static UIControl_Sprite Gauge(Array Gauges, int i)
         {
-            // Array holds untyped objects, so each element is coerced to a sprite before use.
-            object obj = Gauges[i];
-            if (!(obj is UIControl_Sprite))
-                obj = (UIControl_Sprite) RuntimeServices.Coerce(obj, typeof(UIControl_Sprite));
-            return (UIControl_Sprite) obj;
+            return (UIControl_Sprite) Gauges[i];
         }
 
         /// <summary>
@@ -67,24 +62,20 @@ using Array = UnityScript.Lang.Array;
             // Without a factory no controls or modes are registered, yet this still returns true.
             if (UIControlFactory.HasInstance())
             {
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_Background"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_ButtonContinue"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_NameBackground"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_GirlName"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_LikesDislikes"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_Attributes_Left"));
-                base.RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_Attributes_Right"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_Background"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_ButtonContinue"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("CharacterInfo_NameBackground"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_GirlName"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_LikesDislikes"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_Attributes_Left"));
+                RegisterControl(UIControlFactory.Instance().CreateControl("GirlSelect_Attributes_Right"));
                 // Gauges are created and set to the current trait values before they are
                 // registered, so the first frame shown already holds those values.
                 m_Gauges = CreateGauges();
                 UpdateGauges(m_Gauges);
                 for (var i = 0; i < m_Gauges.length; i++)
                 {
-                    UIPage_GirlInfo uIPage_GirlInfo = this;
-                    object obj = m_Gauges[i];
-                    if (!(obj is UIControl))
-                        obj = (UIControl) RuntimeServices.Coerce(obj, typeof(UIControl));
-                    uIPage_GirlInfo.RegisterControl((UIControl) obj);
+                    RegisterControl((UIControl) m_Gauges[i]);
                 }
 
                 // Starts hidden; the inactive mode switches it to active.

@@ -18,40 +18,35 @@ public class UISystem
 
 	public static void AddControl(UIControl c)
 	{
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(c, null))
+		if (c != null)
 		{
-			string text = null;
+			string textureName = null;
 			// A missing or empty texture name falls back to the default controls texture, so those
 			// controls share one group.
 			if (c.GetTextureName() == null || c.GetTextureName() == string.Empty)
 			{
-				text = m_DefaultTextureName;
+				textureName = m_DefaultTextureName;
 			}
 			else
 			{
-				text = c.GetTextureName();
+				textureName = c.GetTextureName();
 			}
 			checked
 			{
 				for (int i = 0; i < s_ControlGroups.length; i++)
 				{
-					object obj = s_ControlGroups[i];
-					if (!(obj is UISystemControlGroup))
-					{
-						obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-					}
-					UISystemControlGroup uISystemControlGroup = (UISystemControlGroup)obj;
-					if (uISystemControlGroup.GetTextureName() == text)
+					UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
+					if (group.GetTextureName() == textureName)
 					{
 						// Adds the control without checking for duplicates. Use AddControl_Unique
 						// to avoid adding it twice.
-						uISystemControlGroup.AddControl(c);
+						group.AddControl(c);
 						return;
 					}
 				}
-				UISystemControlGroup uISystemControlGroup2 = new UISystemControlGroup(text);
-				s_ControlGroups.Add(uISystemControlGroup2);
-				uISystemControlGroup2.AddControl(c);
+				UISystemControlGroup newGroup = new UISystemControlGroup(textureName);
+				s_ControlGroups.Add(newGroup);
+				newGroup.AddControl(c);
 			}
 		}
 	}
@@ -66,72 +61,48 @@ public class UISystem
 
 	public static UIControl GetControlByName(string name)
 	{
-		int num = 0;
-		UIControl result;
-		while (checked(num < s_ControlGroups.length))
+		int i = 0;
+		while (i < s_ControlGroups.length)
 		{
-			object obj = s_ControlGroups[num];
-			if (!(obj is UISystemControlGroup))
+			UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
+			UIControl controlByName = group.GetControlByName(name);
+			if (controlByName != null)
 			{
-				obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
+				return controlByName;
 			}
-			UISystemControlGroup uISystemControlGroup = (UISystemControlGroup)obj;
-			UIControl controlByName = uISystemControlGroup.GetControlByName(name);
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(controlByName, null))
-			{
-				result = controlByName;
-				return result;
-			}
-			num = checked(num + 1);
+			i++;
 		}
-		result = null;
-		return result;
+		return null;
 	}
 
 	public static bool RemoveControl(UIControl el)
 	{
-		int num = 0;
-		bool result;
-		while (checked(num < s_ControlGroups.length))
+		int i = 0;
+		while (i < s_ControlGroups.length)
 		{
-			object obj = s_ControlGroups[num];
-			if (!(obj is UISystemControlGroup))
+			UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
+			if (group.RemoveControl(el))
 			{
-				obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
+				return true;
 			}
-			UISystemControlGroup uISystemControlGroup = (UISystemControlGroup)obj;
-			if (uISystemControlGroup.RemoveControl(el))
-			{
-				result = true;
-				return result;
-			}
-			num = checked(num + 1);
+			i++;
 		}
-		result = false;
-		return result;
+		return false;
 	}
 
 	public static bool IsControlAdded(UIControl el)
 	{
-		int num = 0;
-		bool result;
-		while (checked(num < s_ControlGroups.length))
+		int i = 0;
+		while (i < s_ControlGroups.length)
 		{
-			object obj = s_ControlGroups[num];
-			if (!(obj is UISystemControlGroup))
+			UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
+			if (group.IsControlAdded(el))
 			{
-				obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
+				return true;
 			}
-			UISystemControlGroup uISystemControlGroup = (UISystemControlGroup)obj;
-			if (uISystemControlGroup.IsControlAdded(el))
-			{
-				result = true;
-				return result;
-			}
-			num = checked(num + 1);
+			i++;
 		}
-		result = false;
-		return result;
+		return false;
 	}
 
 	public static bool RemoveGroup(UISystemControlGroup g)
@@ -141,7 +112,7 @@ public class UISystem
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
 				// Shuts the group down before removing it from the list.
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(s_ControlGroups[i], g))
+				if (s_ControlGroups[i] == g)
 				{
 					g.Shutdown();
 					s_ControlGroups.RemoveAt(i);
@@ -161,12 +132,7 @@ public class UISystem
 		{
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
-				object obj = s_ControlGroups[i];
-				if (!(obj is UISystemControlGroup))
-				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-				}
-				UISystemControlGroup group = (UISystemControlGroup)obj;
+				UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
 				group.RemoveAllControls();
 			}
 		}
@@ -178,15 +144,10 @@ public class UISystem
 		{
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
-				object obj = s_ControlGroups[i];
-				if (!(obj is UISystemControlGroup))
+				UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
+				if (group.GetControlCount() == 0)
 				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-				}
-				UISystemControlGroup uISystemControlGroup = (UISystemControlGroup)obj;
-				if (uISystemControlGroup.GetControlCount() == 0)
-				{
-					uISystemControlGroup.Shutdown();
+					group.Shutdown();
 					s_ControlGroups.RemoveAt(i);
 					// The scan restarts from index 0 after each removal, so no group is skipped
 					// when the list shifts.
@@ -206,12 +167,7 @@ public class UISystem
 		{
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
-				object obj = s_ControlGroups[i];
-				if (!(obj is UISystemControlGroup))
-				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-				}
-				UISystemControlGroup group = (UISystemControlGroup)obj;
+				UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
 				group.Update();
 			}
 		}
@@ -223,12 +179,7 @@ public class UISystem
 		{
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
-				object obj = s_ControlGroups[i];
-				if (!(obj is UISystemControlGroup))
-				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-				}
-				UISystemControlGroup group = (UISystemControlGroup)obj;
+				UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
 				group.Shutdown();
 			}
 			// Removes only the groups that end up empty after shutdown.
@@ -242,12 +193,7 @@ public class UISystem
 		{
 			for (int i = 0; i < s_ControlGroups.length; i++)
 			{
-				object obj = s_ControlGroups[i];
-				if (!(obj is UISystemControlGroup))
-				{
-					obj = Boo.Lang.Runtime.RuntimeServices.Coerce(obj, typeof(UISystemControlGroup));
-				}
-				UISystemControlGroup group = (UISystemControlGroup)obj;
+				UISystemControlGroup group = (UISystemControlGroup)s_ControlGroups[i];
 				group.NotifyContentsChanged();
 			}
 		}

@@ -53,7 +53,7 @@ public class UISystemControlGroup
 				// OnRemove runs before the control leaves the list; only the first matching entry
 				// is removed.
 				NotifyContentsChanged();
-				UIControl remControl = (UIControl)m_Controls[i];
+				UIControl remControl = m_Controls[i];
 				remControl.OnRemove();
 				m_Controls.RemoveAt(i);
 				return true;
@@ -76,7 +76,7 @@ public class UISystemControlGroup
 	{
 		for(int i = 0; i < m_Controls.Count; ++i)
 		{
-			UIControl remControl = (UIControl)m_Controls[i];
+			UIControl remControl = m_Controls[i];
 			remControl.OnRemove();
 		}
 		
@@ -89,7 +89,7 @@ public class UISystemControlGroup
 	{
 		for(int i = 0; i < m_Controls.Count; ++i)
 		{
-			UIControl el = (UIControl)m_Controls[i];
+			UIControl el = m_Controls[i];
 			if(el.GetName() == name)
 			{
 				return el;
@@ -113,7 +113,7 @@ public class UISystemControlGroup
 		
 		for(int i = 0; i < m_Controls.Count; ++i)
 		{
-			UIControl el = (UIControl)m_Controls[i];
+			UIControl el = m_Controls[i];
 			// Hidden controls are not updated, and BuildMesh also leaves them out of the mesh.
 			if(el.IsVisible())
 				el.Update();
@@ -268,7 +268,7 @@ public class UISystemControlGroup
 		
 		for(int i = 0; i < m_Controls.Count; ++i)
 		{
-			UIControl q = (UIControl)m_Controls[i];
+			UIControl q = m_Controls[i];
 			
 			if(!q.IsVisible())
 				continue;
@@ -383,7 +383,7 @@ public class UISystemControlGroup
 			// resource of the same name.
 			if (m_TextureName.Length >= 8 && m_TextureName.Substring(0, 8) == "__custom" && m_Controls.Count > 0)
 			{
-				UIControl el = (UIControl)m_Controls[0];
+				UIControl el = m_Controls[0];
 				if(el != null && el.GetCustomTexture() != null)
 					tex = el.GetCustomTexture();
 			}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -15,14 +14,14 @@ return this.m_AnimName;
 public virtual UnityEngine.GameObject FindGameObject (string SoundName)
 {
 // Sound objects are named with an audio_ prefix in front of the sound name.
-string str = RuntimeServices.op_Addition("audio_", SoundName);
+string str = "audio_" + SoundName;
 return GameObject.Find(str);
 }
 
 public virtual void PlayVO ()
 {
 string soundName = this.GetSoundName();
-SoundFX.PlayAudioClip(RuntimeServices.op_Addition("audio_", soundName));
+SoundFX.PlayAudioClip("audio_" + soundName);
 }
 
 /// <summary>

@@ -1,10 +1,8 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
-public partial class VOPlayer
+public class VOPlayer
 {
 public static UnityScript.Lang.Array m_VOMappings = new UnityScript.Lang.Array();
 
@@ -14,17 +12,13 @@ public static UnityScript.Lang.Array m_VOMappings = new UnityScript.Lang.Array()
 public static void AnimPlayedCallback (string AnimName)
 {
 for (int i = 0; i < VOPlayer.m_VOMappings.length; i++) {
-object obj = VOPlayer.m_VOMappings[i];
-if (!(obj is VOMapping)) {
-obj = RuntimeServices.Coerce(obj, typeof(VOMapping));
-}
-VOMapping vOMapping = (VOMapping)obj;
-if (vOMapping.AnimName() == AnimName) {
-vOMapping.PlayVO();
+VOMapping mapping = (VOMapping)VOPlayer.m_VOMappings[i];
+if (mapping.AnimName() == AnimName) {
+mapping.PlayVO();
 return;
 }
 }
-UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Voice over mapping for anim ", AnimName), " was not found in Config.txt"));
+UnityEngine.Debug.Log("Voice over mapping for anim " + AnimName + " was not found in Config.txt");
 }
 
 /// <summary>
@@ -33,16 +27,16 @@ UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("V
 public static void Initialise ()
 {
 VOPlayer.m_VOMappings = new UnityScript.Lang.Array();
-int num = 0;
+int index = 0;
 while (true) {
-string key = RuntimeServices.op_Addition("vomap_", (object)num);
+string key = "vomap_" + index;
 string def = Config.GetString(key);
 if (def != null && def.Length > 0) {
 VOPlayer.InitialiseDef(def);
 } else {
 break;
 }
-num++;
+index++;
 }
 }
 
