@@ -1,30 +1,12 @@
 // Stand-in for Boo's runtime library (Boo.Lang, Boo.Lang.Runtime): the dynamic operators the
 // converted scripts call through RuntimeServices.
 using System;
-using System.Globalization;
 using System.Reflection;
 
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        // Concatenation when either side is a string, else numeric addition.
-        public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
-        public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-        public static string op_Addition(object lhs, string rhs) { return lhs + rhs; }
-        public static object op_Addition(object lhs, object rhs)
-        {
-            if (lhs is string || rhs is string) return string.Concat(lhs, rhs);
-            if (!IsNumber(lhs) || !IsNumber(rhs))
-                throw new InvalidOperationException("Operator + cannot be applied to " + TypeName(lhs) + " and " + TypeName(rhs));
-            if (lhs is decimal || rhs is decimal) return Convert.ToDecimal(lhs) + Convert.ToDecimal(rhs);
-            if (lhs is double || rhs is double) return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
-            if (lhs is float || rhs is float) return Convert.ToSingle(lhs) + Convert.ToSingle(rhs);
-            if (Type.GetTypeCode(lhs.GetType()) > TypeCode.Int32 || Type.GetTypeCode(rhs.GetType()) > TypeCode.Int32)
-                return Convert.ToInt64(lhs) + Convert.ToInt64(rhs);
-            return Convert.ToInt32(lhs) + Convert.ToInt32(rhs);
-        }
-
         // Null-safe; numbers compare by value across numeric types; else a user == or Equals.
         public static bool EqualityOperator(object lhs, object rhs)
         {
@@ -38,16 +20,6 @@ namespace Boo.Lang.Runtime
             MethodInfo op = FindEquality(lhs, lhs, rhs) ?? FindEquality(rhs, lhs, rhs);
             if (op != null) return (bool)op.Invoke(null, new[] { lhs, rhs });
             return lhs != null ? lhs.Equals(rhs) : rhs.Equals(lhs);
-        }
-
-        // The value if already of the type; numbers convert; ToString for string; null stays null;
-        // anything else is returned as it is (the caller's cast then fails).
-        public static object Coerce(object value, Type toType)
-        {
-            if (value == null || toType.IsInstanceOfType(value)) return value;
-            if (toType == typeof(string)) return value.ToString();
-            if (IsNumber(value) && IsNumberType(toType)) return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-            return value;
         }
 
         public static int UnboxInt32(object value)

@@ -1,5 +1,5 @@
-// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array, string
-// extensions and the global parse functions, as the converted scripts call them.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang): the dynamic Array and the global
+// parse functions, as the converted scripts call them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,11 +45,6 @@ namespace UnityScript.Lang
         }
 
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-    }
-
-    public static class Extensions
-    {
-        public static int get_length(string s) { return s.Length; }
     }
 
     public static class UnityBuiltins
