@@ -37,7 +37,7 @@ namespace UnityEngine
 
 		internal static void BeginFrame() { color = Color.white; }
 
-		static string Box(Rect r) { return string.Format(CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0} {3:0}", r.x, r.y, r.width, r.height); }
+		static string Coords(Rect r) { return string.Format(CultureInfo.InvariantCulture, "{0:0} {1:0} {2:0} {3:0}", r.x, r.y, r.width, r.height); }
 		static string Quote(string s) { return "\"" + (s ?? "").Replace("\n", "\\n") + "\""; }
 		static Vector2 Mouse() { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); }
 
@@ -45,20 +45,20 @@ namespace UnityEngine
 		public static void Label(Rect r, string text, GUIStyle style)
 		{
 			// A drop shadow drawn one pixel down and right just before is the same text: keep one.
-			string shadow = "label " + Box(new Rect(r.x + 1, r.y + 1, r.width, r.height)) + " " + Quote(text);
+			string shadow = "label " + Coords(new Rect(r.x + 1, r.y + 1, r.width, r.height)) + " " + Quote(text);
 			if (Host.Drawn.Count > 0 && Host.Drawn[Host.Drawn.Count - 1] == shadow) Host.Drawn.RemoveAt(Host.Drawn.Count - 1);
-			Host.Drawn.Add("label " + Box(r) + " " + Quote(text));
+			Host.Drawn.Add("label " + Coords(r) + " " + Quote(text));
 		}
 
 		public static void DrawTexture(Rect r, Texture t)
 		{
-			Host.Drawn.Add("texture " + Box(r) + " " + (t != null ? t.name : "null"));
+			Host.Drawn.Add("texture " + Coords(r) + " " + (t != null ? t.name : "null"));
 		}
 
 		// True in the frame the mouse is released inside the rect after a press inside it.
 		public static bool Button(Rect r, string text)
 		{
-			Host.Drawn.Add("button " + Box(r) + " " + Quote(text));
+			Host.Drawn.Add("button " + Coords(r) + " " + Quote(text));
 			return Input.GetMouseButtonUp(0) && r.Contains(Mouse()) && r.Contains(Input.pressPosition);
 		}
 
@@ -72,7 +72,7 @@ namespace UnityEngine
 				if (Input.GetKeyDown(KeyCode.Backspace) && text.Length > 0) text = text.Substring(0, text.Length - 1);
 				foreach (char c in Input.inputString) if (c >= ' ' && text.Length < maxLength) text += c;
 			}
-			Host.Drawn.Add("field " + Box(r) + " " + Quote(text));
+			Host.Drawn.Add("field " + Coords(r) + " " + Quote(text));
 			return text;
 		}
 	}

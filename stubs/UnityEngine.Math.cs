@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's math value types (Vector2/3/4, Quaternion, Matrix4x4, Mathf, Color,
-// Rect, Ray, Plane), following Unity's documented behaviour. Only what the game and the other
-// stand-ins use is provided.
+// Rect, Ray, Plane), following Unity's documented behaviour.
 using System;
 using System.Globalization;
 
@@ -35,7 +34,6 @@ namespace UnityEngine
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
-        public static float Floor(float f) => (float)Math.Floor(f);
         // Math.Round's default rounds half to even, as Unity's RoundToInt does.
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's runtime services (UnityEngine): Time, Input, Application,
-// Screen, SystemInfo, Random, PlayerPrefs, Resources, Debug, WWW/WWWForm and the immediate GUI,
+// Screen, SystemInfo, Random, PlayerPrefs, Resources, Debug and WWW/WWWForm,
 // plus the host API (namespace EngineHost, which no game file imports) through which the player
 // in player/ builds scenes, runs frames, sets input and reads what was drawn.
 using System;

@@ -102,7 +102,7 @@ public class DateTests
 		Shows(screens[1], "Go for coffee -$10");
 		Shows(screens[1], "Work overtime +$50");
 		Assert.DoesNotContain("diamond", screens[1]);
-		Shows(screens[2], "Buy her a diamond necklace -$500");   // refused: she has $10
+		Shows(screens[2], "Buy her a diamond necklace -$500");   // refused: you have $10
 		Assert.Contains("[log] You need more cash...", output);
 		Shows(screens[2], "$10");
 		Assert.Equal(screens[1].Split('\n').Where(l => l.StartsWith("text 128")), screens[3].Split('\n').Where(l => l.StartsWith("text 128")));

@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The data formats of DESIGN.md, read through the game's own parsers.
+// The data formats of Resources/specific/data, read through the game's own parsers.
 public class ParsingTests : System.IDisposable
 {
 	readonly List<GameObject> made = new List<GameObject>();
