@@ -36,7 +36,7 @@ public class UIControl_TextWithBackground : UIControl_TextureRegion
 	/// </summary>
 	public virtual string setChars(string s, int at, string c)
 	{
-		return s.Substring(0, at) + c + s.Substring(checked(at + c.Length));
+		return s.Substring(0, at) + c + s.Substring(at + c.Length);
 	}
 
 	/// <summary>
@@ -119,8 +119,7 @@ public class UIControl_TextWithBackground : UIControl_TextureRegion
 	/// </summary>
 	public static UnityEngine.Vector2 CalcPixelOffset(int TextAlign, UnityEngine.Rect Dimensions)
 	{
-		UnityEngine.Vector2 result;
-		result = default(UnityEngine.Vector2);
+		UnityEngine.Vector2 result = default(UnityEngine.Vector2);
 		if ((TextAlign & Alignment2D.Left) != 0)
 		{
 			result = new UnityEngine.Vector2(Dimensions.width * 0.5f, -Dimensions.height * 0.5f);
@@ -147,9 +146,9 @@ public class UIControl_TextWithBackground : UIControl_TextureRegion
 
 	private UnityEngine.GameObject CreateTextControl(UnityEngine.Vector2 offset, UnityEngine.Vector4 colour)
 	{
-		UnityEngine.GameObject gameObject = new UnityEngine.GameObject(m_Text);
-		gameObject.transform.position = new UnityEngine.Vector3(0, 1, 0);
-		UnityEngine.GUIText guiText = (UnityEngine.GUIText)gameObject.AddComponent("GUIText");
+		UnityEngine.GameObject textObject = new UnityEngine.GameObject(m_Text);
+		textObject.transform.position = new UnityEngine.Vector3(0, 1, 0);
+		UnityEngine.GUIText guiText = (UnityEngine.GUIText)textObject.AddComponent("GUIText");
 		UnityEngine.Font font = Build.LoadBestFont(m_FontName, m_FontSize);
 		// A missing font is logged, but the text object is still created.
 		if (font == null)
@@ -168,7 +167,7 @@ public class UIControl_TextWithBackground : UIControl_TextureRegion
 			guiText.anchor = UnityEngine.TextAnchor.MiddleCenter;
 		}
 		guiText.material.color = colour;
-		return gameObject;
+		return textObject;
 	}
 
 	private void CreateGUIText()

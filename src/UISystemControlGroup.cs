@@ -338,9 +338,9 @@ public class UISystemControlGroup
 	{
 		// fov is the vertical field of view
 		float alpha = (Camera.main.fov / 360) * Mathf.PI;
-		float tan_alpha = n / Mathf.Cos(alpha);
-		float q = Mathf.Sqrt((tan_alpha*tan_alpha) - (n*n));
-		return q*2.0f;
+		float hypotenuse = n / Mathf.Cos(alpha);
+		float halfHeight = Mathf.Sqrt((hypotenuse*hypotenuse) - (n*n));
+		return halfHeight*2.0f;
 	}
 
 	private void UpdateTransform()
