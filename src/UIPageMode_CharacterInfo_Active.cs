@@ -11,7 +11,7 @@ using System;
             textControl.SetText(GirlAttributes.GetString("Name"));
             textControl = (UIControl_Text) GetUIPage().GetControlByName("GirlSelect_LikesDislikes");
             // The suffix is passed to the likes/dislikes builder, which decides where it goes in
-            // the final likesDislikes.
+            // the final text.
             var likesDislikes =
                 GirlAttributes.GetLikesDislikesString(", dating you for " + GirlAttributes.GetInt("TotalTurns") + " days");
             textControl.SetText(likesDislikes);
